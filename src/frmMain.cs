@@ -175,7 +175,7 @@ namespace RibbonSample
 					string params20 = "Edit";
 					Control = Controls.Add((XtremeCommandBars.XTPControlType.xtpControlButton), 4004, params17, params18, params19);
 					Control.Style = XtremeCommandBars.XTPButtonStyle.xtpButtonAutomatic;
-					Control.Category = params4;
+					Control.Category = params20;
 					string params21 = "&Copy";
 					bool params22 = false;
 					string params23 = "Copy the selection and put it on the Clipboard";
@@ -194,7 +194,7 @@ namespace RibbonSample
 					string params30 = "Format";
 					Control = Controls.Add((XtremeCommandBars.XTPControlType.xtpControlButton), 7608, params27, params28, params29);
 					Control.Style = XtremeCommandBars.XTPButtonStyle.xtpButtonAutomatic;
-					Control.Category = params20;
+					Control.Category = params30;
 					string params31 = "Italic";
 					bool params32 = false;
 					string params33 = "";
@@ -708,7 +708,7 @@ namespace RibbonSample
 			ToolTipContext.MaxTipWidth = 180;
 		}
 
-		private void GalleryColorItems_DrawItem(int hdc, XtremeCommandBars.CommandBarGallery Gallery, XtremeCommandBars.CommandBarGalleryItem Item, int x, int y, int cx, int cy, bool Enabled, bool Selected, bool Pressed, bool Checked, ref Object Handled)
+		private void GalleryColorItems_DrawItem(long hdc, XtremeCommandBars.CommandBarGallery Gallery, XtremeCommandBars.CommandBarGalleryItem Item, int x, int y, int cx, int cy, bool Enabled, bool Selected, bool Pressed, bool Checked, ref Object Handled)
 		{
 			// Override the gallery drawing for color items
 			if (Item.Label)
@@ -720,7 +720,7 @@ namespace RibbonSample
 			Handled = true;
 		}
 
-		private void GalleryLargeColorItems_DrawItem(int hdc, XtremeCommandBars.CommandBarGallery Gallery, XtremeCommandBars.CommandBarGalleryItem Item, int x, int y, int cx, int cy, bool Enabled, bool Selected, bool Pressed, bool Checked, ref Object Handled)
+		private void GalleryLargeColorItems_DrawItem(long hdc, XtremeCommandBars.CommandBarGallery Gallery, XtremeCommandBars.CommandBarGalleryItem Item, int x, int y, int cx, int cy, bool Enabled, bool Selected, bool Pressed, bool Checked, ref Object Handled)
 		{
 			// Override the gallery drawing for color items
 			if (Item.Label)
@@ -732,7 +732,7 @@ namespace RibbonSample
 			Handled = true;
 		}
 
-		private void DrawColorItems(int hdc, XtremeCommandBars.CommandBarGalleryItem Item, int x, int y, int cx, int cy, bool Enabled, bool Selected, bool Pressed, bool Checked)
+		private void DrawColorItems(long hdc, XtremeCommandBars.CommandBarGalleryItem Item, int x, int y, int cx, int cy, bool Enabled, bool Selected, bool Pressed, bool Checked)
 		{
 			// The themed button frame is drawn first, and the GDI+ fills below paint over it.
 			CommandBars.PaintManager.DrawRectangle(hdc, x, y, cx, cy, false, Pressed, Enabled, Checked, false, XtremeCommandBars.XTPBarType.xtpBarTypeNormal, XtremeCommandBars.XTPBarPosition.xtpBarNone);
@@ -988,7 +988,7 @@ namespace RibbonSample
 			hdcPaint = pevent.Graphics.GetHdc();
 			// The client corners become a width and height. A client from 0 to 960 across gives a
 			// width of 960.
-			CommandBars.PaintManager.FillWorkspace(hdcPaint.ToInt32(), nLeft, nTop, nRight - nLeft, nBottom - nTop);
+			CommandBars.PaintManager.FillWorkspace(hdcPaint.ToInt64(), nLeft, nTop, nRight - nLeft, nBottom - nTop);
 			pevent.Graphics.ReleaseHdc(hdcPaint);
 		}
 
@@ -1110,14 +1110,14 @@ namespace RibbonSample
 					// before AddItem runs, so each item finds the preview drawn for it. With three
 					// fonts already added, the new icon and the new item both get id 3. Adding the
 					// item first would shift every icon by one.
-					imFonts.Icons.AddBitmap(bmp.GetHbitmap().ToInt32(), ItemsFont.Count, XtremeCommandBars.XTPImageState.xtpImageNormal, true);
+					imFonts.Icons.AddBitmap(bmp.GetHbitmap().ToInt64(), ItemsFont.Count, XtremeCommandBars.XTPImageState.xtpImageNormal, true);
 
 					XtremeCommandBars.CommandBarGalleryItem Item = ItemsFont.AddItem(ItemsFont.Count, FontName);
 				}
 			}
 		}
 
-		private void ItemsFont_DrawItem(int hdc, XtremeCommandBars.CommandBarGallery Gallery, XtremeCommandBars.CommandBarGalleryItem Item, int x, int y, int cx, int cy, bool Enabled, bool Selected, bool Pressed, bool Checked, ref object Handled)
+		private void ItemsFont_DrawItem(long hdc, XtremeCommandBars.CommandBarGallery Gallery, XtremeCommandBars.CommandBarGalleryItem Item, int x, int y, int cx, int cy, bool Enabled, bool Selected, bool Pressed, bool Checked, ref object Handled)
 		{
 			// Override the gallery drawing for font items
 			if (Item.Label)
@@ -1132,7 +1132,7 @@ namespace RibbonSample
 		/// <summary>
 		/// The CommandBars parameter hides the field of the same name inside this method.
 		/// </summary>
-		private void DrawFontItems(AxXtremeCommandBars.AxCommandBars CommandBars, int hdc, XtremeCommandBars.CommandBarGalleryItem Item, int x, int y, int cx, int cy, bool Enabled, bool Selected, bool Pressed, bool Checked)
+		private void DrawFontItems(AxXtremeCommandBars.AxCommandBars CommandBars, long hdc, XtremeCommandBars.CommandBarGalleryItem Item, int x, int y, int cx, int cy, bool Enabled, bool Selected, bool Pressed, bool Checked)
 		{
 			Graphics g = Graphics.FromHdc(new IntPtr(hdc));
 			Font f;

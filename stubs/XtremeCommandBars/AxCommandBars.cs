@@ -1,0 +1,404 @@
+// A stand-in for the ActiveX command-bars control (AxXtremeCommandBars), which cannot be had here.
+// Built on Windows Forms: the ribbon is a ToolStrip and a TabControl docked at the top of the form.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using XtremeCommandBars;
+
+namespace AxXtremeCommandBars
+{
+	public class _DCommandBarsEvents_ExecuteEvent
+	{
+		public CommandBarControl control;
+		public _DCommandBarsEvents_ExecuteEvent(CommandBarControl control) { this.control = control; }
+	}
+
+	public class _DCommandBarsEvents_UpdateEvent
+	{
+		public CommandBarControl control;
+		public _DCommandBarsEvents_UpdateEvent(CommandBarControl control) { this.control = control; }
+	}
+
+	public class _DCommandBarsEvents_ResizeClientEvent
+	{
+		public int left, top, right, bottom;
+		public _DCommandBarsEvents_ResizeClientEvent(int left, int top, int right, int bottom) { this.left = left; this.top = top; this.right = right; this.bottom = bottom; }
+	}
+
+	public class _DCommandBarsEvents_CustomizationEvent
+	{
+		public CustomizeOptions options = new CustomizeOptions();
+	}
+
+	public delegate void _DCommandBarsEvents_ExecuteEventHandler(object sender, _DCommandBarsEvents_ExecuteEvent e);
+	public delegate void _DCommandBarsEvents_UpdateEventHandler(object sender, _DCommandBarsEvents_UpdateEvent e);
+	public delegate void _DCommandBarsEvents_ResizeClientEventHandler(object sender, _DCommandBarsEvents_ResizeClientEvent e);
+	public delegate void _DCommandBarsEvents_CustomizationEventHandler(object sender, _DCommandBarsEvents_CustomizationEvent e);
+
+	/// <summary>An image list; not shown at run time.</summary>
+	public class AxImageManager : Control, ISupportInitialize
+	{
+		public AxImageManager() { Visible = false; Icons = new ImageManagerIcons(); }
+		public AxHost.State OcxState { get; set; }
+		public ImageManagerIcons Icons { get; private set; }
+		public void BeginInit() { }
+		public void EndInit() { }
+	}
+
+	public class AxCommandBars : Control, ISupportInitialize, IMessageFilter
+	{
+		private RibbonBar ribbon;
+		private readonly CommandBarControls quickAccess;
+		private XTPVisualTheme theme = XTPVisualTheme.xtpThemeResource;
+		private string hover = "";
+		private bool mirrored;
+		internal readonly Dictionary<string, CommandBar> Popups = new Dictionary<string, CommandBar>();
+		private readonly Timer idle = new Timer();
+		private readonly ToolTip tip = new ToolTip();
+
+		public AxCommandBars()
+		{
+			DesignerControls = new CommandBarControls(this, null);
+			quickAccess = new CommandBarControls(this, null);
+			ToolTipContext = new ToolTipContext();
+			PaintManager = new PaintManager();
+			PaintManager.Bars = this;
+			KeyBindings = new KeyBindings();
+			StatusBar = new XtremeCommandBars.StatusBar();
+			StatusBar.Bars = this;
+			Options = new CommandBarsOptions();
+			Icons = new ImageManagerIcons();
+			idle.Interval = 100;
+			idle.Tick += Idle;
+		}
+
+		public AxHost.State OcxState { get; set; }
+		public void BeginInit() { }
+		public void EndInit() { }
+
+		public event _DCommandBarsEvents_ExecuteEventHandler Execute;
+		public event _DCommandBarsEvents_UpdateEventHandler UpdateEvent;
+		public event EventHandler ResizeEvent;
+		public event _DCommandBarsEvents_ResizeClientEventHandler ResizeClient;
+		public event _DCommandBarsEvents_CustomizationEventHandler Customization;
+
+		public CommandBar ActiveMenuBar { get { return ribbon; } }
+		public CommandBarControls DesignerControls { get; private set; }
+		public ToolTipContext ToolTipContext { get; private set; }
+		public PaintManager PaintManager { get; private set; }
+		public KeyBindings KeyBindings { get; private set; }
+		public XtremeCommandBars.StatusBar StatusBar { get; private set; }
+		public CommandBarsOptions Options { get; private set; }
+		public ImageManagerIcons Icons { get; private set; }
+
+		public XTPVisualTheme VisualTheme
+		{
+			get { return theme; }
+			set { theme = value; PaintManager.RefreshMetrics(); Apply(); }
+		}
+
+		public bool CtlRightToLeft { get; set; }
+
+		/// <summary>Makes the ribbon the active menu bar, docked at the top of the form.</summary>
+		public RibbonBar AddRibbonBar(string name)
+		{
+			ribbon = new RibbonBar(this);
+			Dock = DockStyle.Top;
+			Controls.Add(ribbon.Tabs);
+			Controls.Add(ribbon.Row);
+			Parent.Controls.Add(StatusBar.Strip);
+			Parent.Resize += delegate { RecalcLayout(); };
+			Application.AddMessageFilter(this);
+			PaintManager.RefreshMetrics();
+			idle.Start();
+			return ribbon;
+		}
+
+		/// <summary>A popup bar; it takes the place of an earlier bar of the same name.</summary>
+		public CommandBar Add(string name, XTPBarPosition position)
+		{
+			CommandBar bar;
+			if (Popups.TryGetValue(name, out bar))
+				bar.Controls.Strip.Dispose();
+			return Popups[name] = new CommandBar(this, new ContextMenuStrip());
+		}
+
+		public CommandBarGalleryItems CreateGalleryItems(int id)
+		{
+			return new CommandBarGalleryItems();
+		}
+
+		public CommandBarControl FindControl(XTPControlType type, int id, bool visible, bool recursive)
+		{
+			return AllControls(recursive).FirstOrDefault(c => c.Type == type && c.Id == id && (c.Visible || !visible));
+		}
+
+		private IEnumerable<CommandBarControl> AllControls(bool recursive)
+		{
+			List<CommandBarControls> lists = new List<CommandBarControls> {ribbon.Controls, quickAccess};
+			foreach (RibbonTab tab in ribbon.AllTabs)
+				lists.AddRange(tab.Groups);
+			return lists.SelectMany(list => Walk(list, recursive));
+		}
+
+		private static IEnumerable<CommandBarControl> Walk(CommandBarControls list, bool recursive)
+		{
+			foreach (CommandBarControl control in list.List)
+			{
+				yield return control;
+				if (recursive && control is CommandBarPopup)
+					foreach (CommandBarControl child in Walk(((CommandBarPopup) control).CommandBar.Controls, true))
+						yield return child;
+			}
+		}
+
+		internal void RaiseExecute(CommandBarControl control)
+		{
+			if (control.Enabled && Execute != null)
+				Execute(this, new _DCommandBarsEvents_ExecuteEvent(control));
+		}
+
+		internal void RaiseUpdate(IEnumerable<CommandBarControl> controls)
+		{
+			foreach (CommandBarControl control in controls.ToArray())
+				if (UpdateEvent != null)
+					UpdateEvent(this, new _DCommandBarsEvents_UpdateEvent(control));
+		}
+
+		/// <summary>While the form is idle: UpdateEvent for the controls on screen, and the status panes.</summary>
+		private void Idle(object sender, EventArgs e)
+		{
+			RaiseUpdate(ribbon.Controls.List.Concat(quickAccess.List));
+			RaiseUpdate(new CommandBarControl[] {ribbon.TabControl});
+			RibbonTab tab = ribbon.AllTabs.Find(t => t.Page == ribbon.Tabs.SelectedTab);
+			if (tab != null)
+				RaiseUpdate(tab.Groups.SelectMany(g => g.List));
+			StatusBar.Refresh(hover);
+		}
+
+		/// <summary>Tells of the control under the mouse: its description in the status bar and a tooltip.</summary>
+		internal void ShowTip(CommandBarControl control)
+		{
+			hover = control == null ? "" : control.DescriptionText ?? "";
+			StatusBar.Refresh(hover);
+			tip.Hide(this);
+			if (control == null || control.Item.Owner is ToolStripDropDown)
+				return;
+			bool both = ToolTipContext.ShowTitle && hover != "";
+			tip.BackColor = ToolTipContext.Style == XTPToolTipStyle.xtpToolTipLuna ? Color.FromArgb(255, 255, 225) : Color.FromArgb(228, 236, 247);
+			tip.ToolTipTitle = both ? control.ToString() : "";
+			Point at = PointToClient(control.Item.Owner.PointToScreen(new Point(control.Item.Bounds.Left, control.Item.Bounds.Bottom + 2)));
+			tip.Show(both ? ToolTipContext.Wrap(hover, Font) : control.ToString(), this, at, 5000);
+		}
+
+		public void GetClientRect(out int left, out int top, out int right, out int bottom)
+		{
+			left = 0;
+			top = ribbon == null ? 0 : Bottom;
+			right = Parent.ClientSize.Width;
+			bottom = Parent.ClientSize.Height - (StatusBar.Visible ? StatusBar.Strip.Height : 0);
+		}
+
+		/// <summary>Lays the bars out again, then raises ResizeEvent and ResizeClient.</summary>
+		public void RecalcLayout()
+		{
+			Apply();
+			int left, top, right, bottom;
+			GetClientRect(out left, out top, out right, out bottom);
+			if (ResizeEvent != null)
+				ResizeEvent(this, EventArgs.Empty);
+			if (ResizeClient != null)
+				ResizeClient(this, new _DCommandBarsEvents_ResizeClientEvent(left, top, right, bottom));
+		}
+
+		/// <summary>Gives the bars the theme's colours, the ribbon font, the icon size and the direction.</summary>
+		private void Apply()
+		{
+			if (ribbon == null)
+				return;
+			Font = ribbon.FontHeight == 0 ? Parent.Font : new Font(Parent.Font.FontFamily, ribbon.FontHeight, GraphicsUnit.Pixel);
+			RightToLeft = StatusBar.Strip.RightToLeft = CtlRightToLeft ? RightToLeft.Yes : RightToLeft.No;
+			ribbon.Tabs.RightToLeftLayout = CtlRightToLeft;
+			if (mirrored != CtlRightToLeft)
+			{
+				// The tab row's ends and the order of the status panes swap.
+				mirrored = CtlRightToLeft;
+				foreach (ToolStripItem item in ribbon.Row.Items)
+					item.Alignment = item.Alignment == ToolStripItemAlignment.Left ? ToolStripItemAlignment.Right : ToolStripItemAlignment.Left;
+				ToolStripItem[] panes = StatusBar.Strip.Items.Cast<ToolStripItem>().Reverse().ToArray();
+				StatusBar.Strip.Items.Clear();
+				StatusBar.Strip.Items.AddRange(panes);
+			}
+			StatusBar.Strip.BackColor = PaintManager.Status;
+			int icon = PaintManager.AutoResizeIcons ? Math.Max(16, Font.Height) : 16;
+			int page = 0;
+			foreach (ToolStrip strip in ribbon.AllTabs.Select(t => t.Strip).Concat(new ToolStrip[] {ribbon.Row}))
+			{
+				strip.Font = Font;
+				strip.RenderMode = ToolStripRenderMode.System;
+				strip.ShowItemToolTips = false;
+				strip.BackColor = strip.Parent.BackColor = PaintManager.Ribbon;
+				strip.ImageScalingSize = new Size(icon, icon);
+				if (strip.LayoutSettings is FlowLayoutSettings)
+					((FlowLayoutSettings) strip.LayoutSettings).FlowDirection = CtlRightToLeft ? FlowDirection.RightToLeft : FlowDirection.LeftToRight;
+				if (strip != ribbon.Row)
+					page = Math.Max(page, strip.GetPreferredSize(new Size(ribbon.Tabs.DisplayRectangle.Width, 0)).Height);
+			}
+			Height = ribbon.Row.Height + ribbon.Tabs.Height - ribbon.Tabs.DisplayRectangle.Height + page;
+			Parent.Invalidate(true);
+		}
+
+		public void AboutBox()
+		{
+			MessageBox.Show("Command bars: a Windows Forms stand-in for the ActiveX command-bars control, which cannot be had here.", "About Command Bars");
+		}
+
+		/// <summary>Shows a Quick Access Toolbar, at the left of the tab row, with a Customize entry (id 9607).</summary>
+		public void EnableCustomization(bool enable)
+		{
+			if (!enable || quickAccess.Strip != null)
+				return;
+			CommandBarPopup menu = (CommandBarPopup) ribbon.AddLeft(XTPControlType.xtpControlPopup, 0, "Quick Access", null);
+			menu.CommandBar.Controls.Add(XTPControlType.xtpControlButton, 9607, "&Customize Quick Access Toolbar...", -1, false);
+			quickAccess.Strip = ribbon.Row;
+			quickAccess.Before = menu.Item;
+		}
+
+		/// <summary>Raises Customization, then shows the commands by category and, when asked, the Quick Access page (page 3).</summary>
+		public void ShowCustomizeDialog(int page)
+		{
+			_DCommandBarsEvents_CustomizationEvent e = new _DCommandBarsEvents_CustomizationEvent();
+			if (Customization != null)
+				Customization(this, e);
+			using (Form dialog = new Form())
+			{
+				TabControl pages = new TabControl();
+				pages.Dock = DockStyle.Fill;
+				pages.TabPages.Add(CommandsPage("Commands", false));
+				if (e.options.ShowRibbonQuickAccessPage)
+				{
+					pages.TabPages.Add(CommandsPage("Quick Access Toolbar", true));
+					if (page == 3)
+						pages.SelectedIndex = 1;
+				}
+				dialog.Text = "Customize";
+				dialog.ClientSize = new Size(480, 320);
+				dialog.FormBorderStyle = FormBorderStyle.FixedDialog;
+				dialog.StartPosition = FormStartPosition.CenterParent;
+				Button close = new Button();
+				close.Text = "Close";
+				close.Dock = DockStyle.Bottom;
+				dialog.CancelButton = close;
+				dialog.Controls.Add(pages);
+				dialog.Controls.Add(close);
+				dialog.ShowDialog(FindForm());
+			}
+		}
+
+		private TabPage CommandsPage(string text, bool quickAccessPage)
+		{
+			TabPage page = new TabPage(text);
+			ComboBox categories = new ComboBox();
+			ListBox commands = new ListBox();
+			categories.DropDownStyle = ComboBoxStyle.DropDownList;
+			categories.SetBounds(8, 8, 200, 21);
+			commands.SetBounds(8, 36, 200, 240);
+			categories.SelectedIndexChanged += delegate
+			{
+				commands.Items.Clear();
+				commands.Items.AddRange(DesignerControls.List.Where(c => c.Category == (string) categories.SelectedItem).ToArray());
+			};
+			categories.Items.AddRange(DesignerControls.List.Select(c => c.Category).Distinct().ToArray());
+			page.Controls.AddRange(new Control[] {categories, commands});
+			if (categories.Items.Count > 0)
+				categories.SelectedIndex = 0;
+			if (!quickAccessPage)
+				return page;
+			ListBox toolbar = new ListBox();
+			Button add = new Button();
+			Button remove = new Button();
+			toolbar.SetBounds(264, 36, 200, 240);
+			add.SetBounds(216, 100, 40, 24);
+			remove.SetBounds(216, 132, 40, 24);
+			add.Text = ">>";
+			remove.Text = "<<";
+			toolbar.Items.AddRange(quickAccess.List.ToArray());
+			add.Click += delegate
+			{
+				CommandBarControl command = (CommandBarControl) commands.SelectedItem;
+				if (command != null)
+					toolbar.Items.Add(quickAccess.Add(command.Type, command.Id, command.Caption, false, command.DescriptionText));
+			};
+			remove.Click += delegate
+			{
+				CommandBarControl command = (CommandBarControl) toolbar.SelectedItem;
+				if (command != null)
+				{
+					quickAccess.Remove(command);
+					toolbar.Items.Remove(command);
+				}
+			};
+			page.Controls.AddRange(new Control[] {toolbar, add, remove});
+			return page;
+		}
+
+		/// <summary>Keeps the Quick Access commands and the selected tab under Software\company\app\key of the current user.</summary>
+		public void SaveCommandBars(string company, string app, string key)
+		{
+			using (RegistryKey layout = Registry.CurrentUser.CreateSubKey(@"Software\" + company + @"\" + app + @"\" + key))
+			{
+				layout.SetValue("QuickAccess", quickAccess.List.Select(c => c.Id + "," + c.Caption).ToArray());
+				layout.SetValue("SelectedTab", ribbon.AllTabs.FindIndex(t => t.Page == ribbon.Tabs.SelectedTab));
+			}
+		}
+
+		public void LoadCommandBars(string company, string app, string key)
+		{
+			using (RegistryKey layout = Registry.CurrentUser.OpenSubKey(@"Software\" + company + @"\" + app + @"\" + key))
+			{
+				if (layout == null)
+					return;
+				foreach (string command in (string[]) layout.GetValue("QuickAccess", new string[0]))
+					quickAccess.Add(XTPControlType.xtpControlButton, int.Parse(command.Split(',')[0]), command.Substring(command.IndexOf(',') + 1), false, "");
+				int tab = (int) layout.GetValue("SelectedTab", -1);
+				if (tab >= 0 && tab < ribbon.AllTabs.Count && ribbon.AllTabs[tab].Visible)
+					ribbon.Tabs.SelectedTab = ribbon.AllTabs[tab].Page;
+			}
+		}
+
+		/// <summary>A key binding pressed anywhere in the form raises Execute and goes no further.</summary>
+		public bool PreFilterMessage(ref Message m)
+		{
+			const int WM_KEYDOWN = 0x100;
+			Control target = Control.FromChildHandle(m.HWnd);
+			int id;
+			Keys key = (Keys) (m.WParam.ToInt64() & 0xFFFF);
+			if (m.Msg != WM_KEYDOWN || target == null || target.FindForm() != FindForm() || !KeyBindings.Map.TryGetValue(key | ModifierKeys, out id))
+				return false;
+			CommandBarControl control = AllControls(true).FirstOrDefault(c => c.Id == id);
+			if (control == null)
+			{
+				control = new CommandBarControl();
+				control.Bars = this;
+				control.Id = id;
+			}
+			RaiseExecute(control);
+			return true;
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				idle.Dispose();
+				tip.Dispose();
+				Application.RemoveMessageFilter(this);
+			}
+			base.Dispose(disposing);
+		}
+	}
+}
