@@ -52,7 +52,7 @@ namespace AxXtremeCommandBars
 	public class AxCommandBars : Control, ISupportInitialize, IMessageFilter
 	{
 		private RibbonBar ribbon;
-		private readonly CommandBarControls quickAccess;
+		internal readonly CommandBarControls QuickAccess;
 		private XTPVisualTheme theme = XTPVisualTheme.xtpThemeResource;
 		private string hover = "";
 		private bool mirrored;
@@ -63,7 +63,7 @@ namespace AxXtremeCommandBars
 		public AxCommandBars()
 		{
 			DesignerControls = new CommandBarControls(this, null);
-			quickAccess = new CommandBarControls(this, null);
+			QuickAccess = new CommandBarControls(this, null);
 			ToolTipContext = new ToolTipContext();
 			PaintManager = new PaintManager();
 			PaintManager.Bars = this;
@@ -139,7 +139,7 @@ namespace AxXtremeCommandBars
 
 		private IEnumerable<CommandBarControl> AllControls(bool recursive)
 		{
-			List<CommandBarControls> lists = new List<CommandBarControls> {ribbon.Controls, quickAccess};
+			List<CommandBarControls> lists = new List<CommandBarControls> {ribbon.Controls, QuickAccess};
 			foreach (RibbonTab tab in ribbon.AllTabs)
 				lists.AddRange(tab.Groups);
 			return lists.SelectMany(list => Walk(list, recursive));
@@ -172,7 +172,7 @@ namespace AxXtremeCommandBars
 		/// <summary>While the form is idle: UpdateEvent for the controls on screen, and the status panes.</summary>
 		private void Idle(object sender, EventArgs e)
 		{
-			RaiseUpdate(ribbon.Controls.List.Concat(quickAccess.List));
+			RaiseUpdate(ribbon.Controls.List.Concat(QuickAccess.List));
 			RaiseUpdate(new CommandBarControl[] {ribbon.TabControl});
 			RibbonTab tab = ribbon.AllTabs.Find(t => t.Page == ribbon.Tabs.SelectedTab);
 			if (tab != null)
@@ -260,12 +260,12 @@ namespace AxXtremeCommandBars
 		/// <summary>Shows a Quick Access Toolbar, at the left of the tab row, with a Customize entry (id 9607).</summary>
 		public void EnableCustomization(bool enable)
 		{
-			if (!enable || quickAccess.Strip != null)
+			if (!enable || QuickAccess.Strip != null)
 				return;
 			CommandBarPopup menu = (CommandBarPopup) ribbon.AddLeft(XTPControlType.xtpControlPopup, 0, "Quick Access", null);
 			menu.CommandBar.Controls.Add(XTPControlType.xtpControlButton, 9607, "&Customize Quick Access Toolbar...", -1, false);
-			quickAccess.Strip = ribbon.Row;
-			quickAccess.Before = menu.Item;
+			QuickAccess.Strip = ribbon.Row;
+			QuickAccess.Before = menu.Item;
 		}
 
 		/// <summary>Raises Customization, then shows the commands by category and, when asked, the Quick Access page (page 3).</summary>
@@ -326,19 +326,19 @@ namespace AxXtremeCommandBars
 			remove.SetBounds(216, 132, 40, 24);
 			add.Text = ">>";
 			remove.Text = "<<";
-			toolbar.Items.AddRange(quickAccess.List.ToArray());
+			toolbar.Items.AddRange(QuickAccess.List.ToArray());
 			add.Click += delegate
 			{
 				CommandBarControl command = (CommandBarControl) commands.SelectedItem;
 				if (command != null)
-					toolbar.Items.Add(quickAccess.Add(command.Type, command.Id, command.Caption, false, command.DescriptionText));
+					toolbar.Items.Add(QuickAccess.Add(command.Type, command.Id, command.Caption, false, command.DescriptionText));
 			};
 			remove.Click += delegate
 			{
 				CommandBarControl command = (CommandBarControl) toolbar.SelectedItem;
 				if (command != null)
 				{
-					quickAccess.Remove(command);
+					QuickAccess.Remove(command);
 					toolbar.Items.Remove(command);
 				}
 			};
@@ -351,7 +351,7 @@ namespace AxXtremeCommandBars
 		{
 			using (RegistryKey layout = Registry.CurrentUser.CreateSubKey(@"Software\" + company + @"\" + app + @"\" + key))
 			{
-				layout.SetValue("QuickAccess", quickAccess.List.Select(c => c.Id + "," + c.Caption).ToArray());
+				layout.SetValue("QuickAccess", QuickAccess.List.Select(c => c.Id + "," + c.Caption).ToArray());
 				layout.SetValue("SelectedTab", ribbon.AllTabs.FindIndex(t => t.Page == ribbon.Tabs.SelectedTab));
 			}
 		}
@@ -363,7 +363,7 @@ namespace AxXtremeCommandBars
 				if (layout == null)
 					return;
 				foreach (string command in (string[]) layout.GetValue("QuickAccess", new string[0]))
-					quickAccess.Add(XTPControlType.xtpControlButton, int.Parse(command.Split(',')[0]), command.Substring(command.IndexOf(',') + 1), false, "");
+					QuickAccess.Add(XTPControlType.xtpControlButton, int.Parse(command.Split(',')[0]), command.Substring(command.IndexOf(',') + 1), false, "");
 				int tab = (int) layout.GetValue("SelectedTab", -1);
 				if (tab >= 0 && tab < ribbon.AllTabs.Count && ribbon.AllTabs[tab].Visible)
 					ribbon.Tabs.SelectedTab = ribbon.AllTabs[tab].Page;
