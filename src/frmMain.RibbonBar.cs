@@ -228,38 +228,33 @@ namespace RibbonSample
 			Controls.Add(XtremeCommandBars.XTPControlType.xtpControlCheckBox, 2811, "Thumbnails", -1, false);
 			Controls.Add(XtremeCommandBars.XTPControlType.xtpControlCheckBox, 2812, "Navigation Pane", -1, false);
 
-			// The context tabs stay hidden until UpdateEvent for the tab control (9604) shows them.
-			Tab = Ribbon.AddTab("Table Design");
-			Tab.Id = 5008;
-			Tab.Visible = false;
-			Controls = Tab.AddGroup("Table Styles");
+			Controls = AddContextTab(Ribbon, "Table Design", 5008, "Table Styles");
 			Controls.Add(XtremeCommandBars.XTPControlType.xtpControlButton, 2804, "Shading", -1, false);
 			Controls.Add(XtremeCommandBars.XTPControlType.xtpControlButton, 2805, "Borders", -1, false);
-			Tab = Ribbon.AddTab("Table Layout");
-			Tab.Id = 5009;
-			Tab.Visible = false;
-			Controls = Tab.AddGroup("Alignment");
+			Controls = AddContextTab(Ribbon, "Table Layout", 5009, "Alignment");
 			Controls.Add(XtremeCommandBars.XTPControlType.xtpControlButton, 32803, "Align Left", -1, false);
 			Controls.Add(XtremeCommandBars.XTPControlType.xtpControlButton, 32804, "Center", -1, false);
 			Controls.Add(XtremeCommandBars.XTPControlType.xtpControlButton, 32805, "Align Right", -1, false);
-			Tab = Ribbon.AddTab("Chart Design");
-			Tab.Id = 5010;
-			Tab.Visible = false;
-			Controls = Tab.AddGroup("Data");
+			Controls = AddContextTab(Ribbon, "Chart Design", 5010, "Data");
 			Controls.Add(XtremeCommandBars.XTPControlType.xtpControlButton, 2800, "Sort", -1, false);
-			Tab = Ribbon.AddTab("Chart Layout");
-			Tab.Id = 5011;
-			Tab.Visible = false;
-			Controls = Tab.AddGroup("Insert");
+			Controls = AddContextTab(Ribbon, "Chart Layout", 5011, "Insert");
 			Controls.Add(XtremeCommandBars.XTPControlType.xtpControlButton, 2776, "Picture", -1, false);
 			Controls.Add(XtremeCommandBars.XTPControlType.xtpControlButton, 2787, "Text Box", -1, false);
-			Tab = Ribbon.AddTab("Chart Format");
-			Tab.Id = 5012;
-			Tab.Visible = false;
-			Controls = Tab.AddGroup("Arrange");
+			Controls = AddContextTab(Ribbon, "Chart Format", 5012, "Arrange");
 			Controls.Add(XtremeCommandBars.XTPControlType.xtpControlButton, 32820, "Bring Forward", -1, false);
 			Controls.Add(XtremeCommandBars.XTPControlType.xtpControlButton, 32821, "Send Backward", -1, false);
 			Controls.Add(XtremeCommandBars.XTPControlType.xtpControlButton, 32823, "Align", -1, false);
+		}
+
+		/// <summary>
+		/// A context tab, hidden until UpdateEvent for the tab control shows it, with one group.
+		/// </summary>
+		private XtremeCommandBars.CommandBarControls AddContextTab(XtremeCommandBars.RibbonBar Ribbon, string Caption, int Id, string Group)
+		{
+			XtremeCommandBars.RibbonTab Tab = Ribbon.AddTab(Caption);
+			Tab.Id = Id;
+			Tab.Visible = false;
+			return Tab.AddGroup(Group);
 		}
 	}
 }

@@ -90,7 +90,7 @@ namespace RibbonSample.Tests
 			{
 				Assert.Equal("Customize", App.Modal(() => app.Click(9607)));
 				App.Modal(() => app.Click(9607));
-				CommandBarControl[] commands = app.Bars.DesignerControls.Cast<CommandBarControl>().ToArray();
+				CommandBarControl[] commands = app.Bars.DesignerControls.List.ToArray();
 				Assert.Equal(15, commands.Length);
 				Assert.Equal("Edit", commands.Single(c => c.Id == 4004).Category);
 				Assert.Equal("Format", commands.Single(c => c.Id == 7608).Category);
@@ -110,7 +110,7 @@ namespace RibbonSample.Tests
 			{
 				using (App app = new App(true))
 				{
-					CommandBarControl command = app.Bars.QuickAccess.Cast<CommandBarControl>().Single();
+					CommandBarControl command = app.Bars.QuickAccess.List.Single();
 					Assert.Equal("&New clicked", App.Modal(command.Execute));
 				}
 			}
@@ -128,8 +128,8 @@ namespace RibbonSample.Tests
 				typeof(frmMain).GetMethod("txtClient_MouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(app.Form, new object[] {app.Editor, new MouseEventArgs(MouseButtons.Right, 1, 10, 10, 0)});
 				App.Pump();
 				CommandBar popup = app.Bars.Popups["Popup"];
-				Assert.Equal(new[] {4004, 4003, 4001, 32832, 32833, 32777}, popup.Controls.Cast<CommandBarControl>().Select(c => c.Id));
-				Assert.False(popup.Controls.Cast<CommandBarControl>().First().Enabled);
+				Assert.Equal(new[] {4004, 4003, 4001, 32832, 32833, 32777}, popup.Controls.List.Select(c => c.Id));
+				Assert.False(popup.Controls.List[0].Enabled);
 				((ContextMenuStrip) popup.Controls.Strip).Close();
 			}
 		}

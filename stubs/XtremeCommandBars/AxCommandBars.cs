@@ -1,5 +1,4 @@
-// A stand-in for the ActiveX command-bars control (AxXtremeCommandBars), which cannot be had here.
-// Built on Windows Forms: the ribbon is a ToolStrip and a TabControl docked at the top of the form.
+// A stand-in for the ActiveX command-bars control, which cannot be had here: a ToolStrip and a TabControl as the ribbon.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -14,19 +13,16 @@ namespace AxXtremeCommandBars
 	public class _DCommandBarsEvents_ExecuteEvent
 	{
 		public CommandBarControl control;
-		public _DCommandBarsEvents_ExecuteEvent(CommandBarControl control) { this.control = control; }
 	}
 
 	public class _DCommandBarsEvents_UpdateEvent
 	{
 		public CommandBarControl control;
-		public _DCommandBarsEvents_UpdateEvent(CommandBarControl control) { this.control = control; }
 	}
 
 	public class _DCommandBarsEvents_ResizeClientEvent
 	{
 		public int left, top, right, bottom;
-		public _DCommandBarsEvents_ResizeClientEvent(int left, int top, int right, int bottom) { this.left = left; this.top = top; this.right = right; this.bottom = bottom; }
 	}
 
 	public class _DCommandBarsEvents_CustomizationEvent
@@ -39,12 +35,11 @@ namespace AxXtremeCommandBars
 	public delegate void _DCommandBarsEvents_ResizeClientEventHandler(object sender, _DCommandBarsEvents_ResizeClientEvent e);
 	public delegate void _DCommandBarsEvents_CustomizationEventHandler(object sender, _DCommandBarsEvents_CustomizationEvent e);
 
-	/// <summary>An image list; not shown at run time.</summary>
 	public class AxImageManager : Control, ISupportInitialize
 	{
-		public AxImageManager() { Visible = false; Icons = new ImageManagerIcons(); }
+		public AxImageManager() { Visible = false; }
 		public AxHost.State OcxState { get; set; }
-		public ImageManagerIcons Icons { get; private set; }
+		public ImageManagerIcons Icons { get; } = new ImageManagerIcons();
 		public void BeginInit() { }
 		public void EndInit() { }
 	}
@@ -64,14 +59,8 @@ namespace AxXtremeCommandBars
 		{
 			DesignerControls = new CommandBarControls(this, null);
 			QuickAccess = new CommandBarControls(this, null);
-			ToolTipContext = new ToolTipContext();
-			PaintManager = new PaintManager();
-			PaintManager.Bars = this;
-			KeyBindings = new KeyBindings();
-			StatusBar = new XtremeCommandBars.StatusBar();
-			StatusBar.Bars = this;
-			Options = new CommandBarsOptions();
-			Icons = new ImageManagerIcons();
+			PaintManager = new PaintManager {Bars = this};
+			StatusBar = new XtremeCommandBars.StatusBar {Bars = this};
 			idle.Interval = 100;
 			idle.Tick += Idle;
 		}
@@ -86,24 +75,24 @@ namespace AxXtremeCommandBars
 		public event _DCommandBarsEvents_ResizeClientEventHandler ResizeClient;
 		public event _DCommandBarsEvents_CustomizationEventHandler Customization;
 
-		public CommandBar ActiveMenuBar { get { return ribbon; } }
-		public CommandBarControls DesignerControls { get; private set; }
-		public ToolTipContext ToolTipContext { get; private set; }
-		public PaintManager PaintManager { get; private set; }
-		public KeyBindings KeyBindings { get; private set; }
-		public XtremeCommandBars.StatusBar StatusBar { get; private set; }
-		public CommandBarsOptions Options { get; private set; }
-		public ImageManagerIcons Icons { get; private set; }
+		public CommandBar ActiveMenuBar => ribbon;
+		public CommandBarControls DesignerControls { get; }
+		public ToolTipContext ToolTipContext { get; } = new ToolTipContext();
+		public PaintManager PaintManager { get; }
+		public KeyBindings KeyBindings { get; } = new KeyBindings();
+		public XtremeCommandBars.StatusBar StatusBar { get; }
+		public CommandBarsOptions Options { get; } = new CommandBarsOptions();
+		public ImageManagerIcons Icons { get; } = new ImageManagerIcons();
 
 		public XTPVisualTheme VisualTheme
 		{
-			get { return theme; }
+			get => theme;
 			set { theme = value; PaintManager.RefreshMetrics(); Apply(); }
 		}
 
 		public bool CtlRightToLeft { get; set; }
 
-		/// <summary>Makes the ribbon the active menu bar, docked at the top of the form.</summary>
+		// Makes the ribbon the active menu bar, docked at the top of the form.
 		public RibbonBar AddRibbonBar(string name)
 		{
 			ribbon = new RibbonBar(this);
@@ -118,7 +107,7 @@ namespace AxXtremeCommandBars
 			return ribbon;
 		}
 
-		/// <summary>A popup bar; it takes the place of an earlier bar of the same name.</summary>
+		// A popup bar; it takes the place of an earlier bar of the same name.
 		public CommandBar Add(string name, XTPBarPosition position)
 		{
 			CommandBar bar;
@@ -127,60 +116,40 @@ namespace AxXtremeCommandBars
 			return Popups[name] = new CommandBar(this, new ContextMenuStrip());
 		}
 
-		public CommandBarGalleryItems CreateGalleryItems(int id)
-		{
-			return new CommandBarGalleryItems();
-		}
+		public CommandBarGalleryItems CreateGalleryItems(int id) => new CommandBarGalleryItems();
 
-		public CommandBarControl FindControl(XTPControlType type, int id, bool visible, bool recursive)
-		{
-			return AllControls(recursive).FirstOrDefault(c => c.Type == type && c.Id == id && (c.Visible || !visible));
-		}
+		public CommandBarControl FindControl(XTPControlType type, int id, bool visible, bool recursive) =>
+			AllControls(recursive).FirstOrDefault(c => c.Type == type && c.Id == id && (c.Visible || !visible));
 
-		private IEnumerable<CommandBarControl> AllControls(bool recursive)
-		{
-			List<CommandBarControls> lists = new List<CommandBarControls> {ribbon.Controls, QuickAccess};
-			foreach (RibbonTab tab in ribbon.AllTabs)
-				lists.AddRange(tab.Groups);
-			return lists.SelectMany(list => Walk(list, recursive));
-		}
+		private IEnumerable<CommandBarControl> AllControls(bool recursive) =>
+			new[] {ribbon.Controls, QuickAccess}.Concat(ribbon.AllTabs.SelectMany(t => t.Groups)).SelectMany(list => Walk(list, recursive));
 
-		private static IEnumerable<CommandBarControl> Walk(CommandBarControls list, bool recursive)
-		{
-			foreach (CommandBarControl control in list.List)
-			{
-				yield return control;
-				if (recursive && control is CommandBarPopup)
-					foreach (CommandBarControl child in Walk(((CommandBarPopup) control).CommandBar.Controls, true))
-						yield return child;
-			}
-		}
+		private static IEnumerable<CommandBarControl> Walk(CommandBarControls list, bool recursive) =>
+			list.List.SelectMany(c => new[] {c}.Concat(recursive && c is CommandBarPopup popup ? Walk(popup.CommandBar.Controls, true) : new CommandBarControl[0]));
 
 		internal void RaiseExecute(CommandBarControl control)
 		{
-			if (control.Enabled && Execute != null)
-				Execute(this, new _DCommandBarsEvents_ExecuteEvent(control));
+			if (control.Enabled)
+				Execute?.Invoke(this, new _DCommandBarsEvents_ExecuteEvent {control = control});
 		}
 
 		internal void RaiseUpdate(IEnumerable<CommandBarControl> controls)
 		{
 			foreach (CommandBarControl control in controls.ToArray())
-				if (UpdateEvent != null)
-					UpdateEvent(this, new _DCommandBarsEvents_UpdateEvent(control));
+				UpdateEvent?.Invoke(this, new _DCommandBarsEvents_UpdateEvent {control = control});
 		}
 
-		/// <summary>While the form is idle: UpdateEvent for the controls on screen, and the status panes.</summary>
+		// While idle: UpdateEvent for the controls on screen; the status panes.
 		private void Idle(object sender, EventArgs e)
 		{
-			RaiseUpdate(ribbon.Controls.List.Concat(QuickAccess.List));
-			RaiseUpdate(new CommandBarControl[] {ribbon.TabControl});
+			RaiseUpdate(ribbon.Controls.List.Concat(QuickAccess.List).Append(ribbon.TabControl));
 			RibbonTab tab = ribbon.AllTabs.Find(t => t.Page == ribbon.Tabs.SelectedTab);
 			if (tab != null)
 				RaiseUpdate(tab.Groups.SelectMany(g => g.List));
 			StatusBar.Refresh(hover);
 		}
 
-		/// <summary>Tells of the control under the mouse: its description in the status bar and a tooltip.</summary>
+		// The control under the mouse: its description in the status bar, a tooltip.
 		internal void ShowTip(CommandBarControl control)
 		{
 			hover = control == null ? "" : control.DescriptionText ?? "";
@@ -192,7 +161,7 @@ namespace AxXtremeCommandBars
 			tip.BackColor = ToolTipContext.Style == XTPToolTipStyle.xtpToolTipLuna ? Color.FromArgb(255, 255, 225) : Color.FromArgb(228, 236, 247);
 			tip.ToolTipTitle = both ? control.ToString() : "";
 			Point at = PointToClient(control.Item.Owner.PointToScreen(new Point(control.Item.Bounds.Left, control.Item.Bounds.Bottom + 2)));
-			tip.Show(both ? ToolTipContext.Wrap(hover, Font) : control.ToString(), this, at, 5000);
+			tip.Show(both ? hover : control.ToString(), this, at, 5000);
 		}
 
 		public void GetClientRect(out int left, out int top, out int right, out int bottom)
@@ -203,26 +172,22 @@ namespace AxXtremeCommandBars
 			bottom = Parent.ClientSize.Height - (StatusBar.Visible ? StatusBar.Strip.Height : 0);
 		}
 
-		/// <summary>Lays the bars out again, then raises ResizeEvent and ResizeClient.</summary>
 		public void RecalcLayout()
 		{
 			Apply();
-			int left, top, right, bottom;
-			GetClientRect(out left, out top, out right, out bottom);
-			if (ResizeEvent != null)
-				ResizeEvent(this, EventArgs.Empty);
-			if (ResizeClient != null)
-				ResizeClient(this, new _DCommandBarsEvents_ResizeClientEvent(left, top, right, bottom));
+			_DCommandBarsEvents_ResizeClientEvent e = new _DCommandBarsEvents_ResizeClientEvent();
+			GetClientRect(out e.left, out e.top, out e.right, out e.bottom);
+			ResizeEvent?.Invoke(this, EventArgs.Empty);
+			ResizeClient?.Invoke(this, e);
 		}
 
-		/// <summary>Gives the bars the theme's colours, the ribbon font, the icon size and the direction.</summary>
+		// The theme's colours, the ribbon font, the icon size and the direction.
 		private void Apply()
 		{
 			if (ribbon == null)
 				return;
 			Font = ribbon.FontHeight == 0 ? Parent.Font : new Font(Parent.Font.FontFamily, ribbon.FontHeight, GraphicsUnit.Pixel);
 			RightToLeft = StatusBar.Strip.RightToLeft = CtlRightToLeft ? RightToLeft.Yes : RightToLeft.No;
-			ribbon.Tabs.RightToLeftLayout = CtlRightToLeft;
 			if (mirrored != CtlRightToLeft)
 			{
 				// The tab row's ends and the order of the status panes swap.
@@ -245,6 +210,7 @@ namespace AxXtremeCommandBars
 				strip.ImageScalingSize = new Size(icon, icon);
 				if (strip.LayoutSettings is FlowLayoutSettings)
 					((FlowLayoutSettings) strip.LayoutSettings).FlowDirection = CtlRightToLeft ? FlowDirection.RightToLeft : FlowDirection.LeftToRight;
+				strip.PerformLayout();
 				if (strip != ribbon.Row)
 					page = Math.Max(page, strip.GetPreferredSize(new Size(ribbon.Tabs.DisplayRectangle.Width, 0)).Height);
 			}
@@ -257,7 +223,7 @@ namespace AxXtremeCommandBars
 			MessageBox.Show("Command bars: a Windows Forms stand-in for the ActiveX command-bars control, which cannot be had here.", "About Command Bars");
 		}
 
-		/// <summary>Shows a Quick Access Toolbar, at the left of the tab row, with a Customize entry (id 9607).</summary>
+		// A Quick Access Toolbar at the left of the tab row, with a Customize entry (9607).
 		public void EnableCustomization(bool enable)
 		{
 			if (!enable || QuickAccess.Strip != null)
@@ -268,16 +234,14 @@ namespace AxXtremeCommandBars
 			QuickAccess.Before = menu.Item;
 		}
 
-		/// <summary>Raises Customization, then shows the commands by category and, when asked, the Quick Access page (page 3).</summary>
+		// Raises Customization, then shows the commands and, when asked, the Quick Access page (3).
 		public void ShowCustomizeDialog(int page)
 		{
 			_DCommandBarsEvents_CustomizationEvent e = new _DCommandBarsEvents_CustomizationEvent();
-			if (Customization != null)
-				Customization(this, e);
+			Customization?.Invoke(this, e);
 			using (Form dialog = new Form())
 			{
-				TabControl pages = new TabControl();
-				pages.Dock = DockStyle.Fill;
+				TabControl pages = new TabControl {Dock = DockStyle.Fill};
 				pages.TabPages.Add(CommandsPage("Commands", false));
 				if (e.options.ShowRibbonQuickAccessPage)
 				{
@@ -287,11 +251,7 @@ namespace AxXtremeCommandBars
 				}
 				dialog.Text = "Customize";
 				dialog.ClientSize = new Size(480, 320);
-				dialog.FormBorderStyle = FormBorderStyle.FixedDialog;
-				dialog.StartPosition = FormStartPosition.CenterParent;
-				Button close = new Button();
-				close.Text = "Close";
-				close.Dock = DockStyle.Bottom;
+				Button close = new Button {Text = "Close", Dock = DockStyle.Bottom};
 				dialog.CancelButton = close;
 				dialog.Controls.Add(pages);
 				dialog.Controls.Add(close);
@@ -299,37 +259,24 @@ namespace AxXtremeCommandBars
 			}
 		}
 
+		// The commands by category; the Quick Access page adds and removes toolbar commands.
 		private TabPage CommandsPage(string text, bool quickAccessPage)
 		{
 			TabPage page = new TabPage(text);
-			ComboBox categories = new ComboBox();
-			ListBox commands = new ListBox();
-			categories.DropDownStyle = ComboBoxStyle.DropDownList;
-			categories.SetBounds(8, 8, 200, 21);
-			commands.SetBounds(8, 36, 200, 240);
-			categories.SelectedIndexChanged += delegate
-			{
-				commands.Items.Clear();
-				commands.Items.AddRange(DesignerControls.List.Where(c => c.Category == (string) categories.SelectedItem).ToArray());
-			};
-			categories.Items.AddRange(DesignerControls.List.Select(c => c.Category).Distinct().ToArray());
-			page.Controls.AddRange(new Control[] {categories, commands});
-			if (categories.Items.Count > 0)
-				categories.SelectedIndex = 0;
+			TreeView commands = new TreeView {Bounds = new Rectangle(8, 8, 200, 268)};
+			foreach (IGrouping<string, CommandBarControl> category in DesignerControls.List.GroupBy(c => c.Category))
+				commands.Nodes.Add(new TreeNode(category.Key, category.Select(c => new TreeNode(c.ToString()) {Tag = c}).ToArray()));
+			commands.ExpandAll();
+			page.Controls.Add(commands);
 			if (!quickAccessPage)
 				return page;
-			ListBox toolbar = new ListBox();
-			Button add = new Button();
-			Button remove = new Button();
-			toolbar.SetBounds(264, 36, 200, 240);
-			add.SetBounds(216, 100, 40, 24);
-			remove.SetBounds(216, 132, 40, 24);
-			add.Text = ">>";
-			remove.Text = "<<";
+			ListBox toolbar = new ListBox {Bounds = new Rectangle(264, 8, 200, 268)};
+			Button add = new Button {Bounds = new Rectangle(216, 100, 40, 24), Text = ">>"};
+			Button remove = new Button {Bounds = new Rectangle(216, 132, 40, 24), Text = "<<"};
 			toolbar.Items.AddRange(QuickAccess.List.ToArray());
 			add.Click += delegate
 			{
-				CommandBarControl command = (CommandBarControl) commands.SelectedItem;
+				CommandBarControl command = commands.SelectedNode == null ? null : (CommandBarControl) commands.SelectedNode.Tag;
 				if (command != null)
 					toolbar.Items.Add(QuickAccess.Add(command.Type, command.Id, command.Caption, false, command.DescriptionText));
 			};
@@ -346,7 +293,7 @@ namespace AxXtremeCommandBars
 			return page;
 		}
 
-		/// <summary>Keeps the Quick Access commands and the selected tab under Software\company\app\key of the current user.</summary>
+		// The Quick Access commands and the selected tab, under HKCU\Software\company\app\key.
 		public void SaveCommandBars(string company, string app, string key)
 		{
 			using (RegistryKey layout = Registry.CurrentUser.CreateSubKey(@"Software\" + company + @"\" + app + @"\" + key))
@@ -370,8 +317,8 @@ namespace AxXtremeCommandBars
 			}
 		}
 
-		/// <summary>A key binding pressed anywhere in the form raises Execute and goes no further.</summary>
-		public bool PreFilterMessage(ref Message m)
+		// A key binding pressed anywhere in the form raises Execute and goes no further.
+		bool IMessageFilter.PreFilterMessage(ref Message m)
 		{
 			const int WM_KEYDOWN = 0x100;
 			Control target = Control.FromChildHandle(m.HWnd);
@@ -380,13 +327,7 @@ namespace AxXtremeCommandBars
 			if (m.Msg != WM_KEYDOWN || target == null || target.FindForm() != FindForm() || !KeyBindings.Map.TryGetValue(key | ModifierKeys, out id))
 				return false;
 			CommandBarControl control = AllControls(true).FirstOrDefault(c => c.Id == id);
-			if (control == null)
-			{
-				control = new CommandBarControl();
-				control.Bars = this;
-				control.Id = id;
-			}
-			RaiseExecute(control);
+			RaiseExecute(control ?? new CommandBarControl {Bars = this, Id = id});
 			return true;
 		}
 

@@ -1,7 +1,5 @@
-// A stand-in for the ActiveX command-bars control (XtremeCommandBars), which cannot be had here.
-// Built on Windows Forms: each command-bar control is shown by a ToolStrip item.
+// A stand-in for the ActiveX command-bars control, which cannot be had here: each control is a ToolStrip item.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Runtime.InteropServices;
@@ -27,18 +25,18 @@ namespace XtremeCommandBars
 		private bool isChecked, enabled = true, visible = true, beginGroup;
 		private XTPButtonStyle style;
 
-		public int Id { get; set; }
+		public int Id { get; internal set; }
 		public string Category { get; set; }
 		public string DescriptionText { get; set; }
-		public string Caption { get { return caption; } set { caption = value; Sync(); } }
-		public XTPButtonStyle Style { get { return style; } set { style = value; Sync(); } }
-		public bool Checked { get { return isChecked; } set { if (isChecked != value) { isChecked = value; Sync(); } } }
-		public bool Enabled { get { return enabled; } set { if (enabled != value) { enabled = value; Sync(); } } }
-		public bool Visible { get { return visible; } set { if (visible != value) { visible = value; Sync(); } } }
+		public string Caption { get => caption; set { caption = value; Sync(); } }
+		public XTPButtonStyle Style { get => style; set { style = value; Sync(); } }
+		public bool Checked { get => isChecked; set { if (isChecked != value) { isChecked = value; Sync(); } } }
+		public bool Enabled { get => enabled; set { if (enabled != value) { enabled = value; Sync(); } } }
+		public bool Visible { get => visible; set { if (visible != value) { visible = value; Sync(); } } }
 
 		public bool BeginGroup
 		{
-			get { return beginGroup; }
+			get => beginGroup;
 			set
 			{
 				if (value && !beginGroup && Item != null)
@@ -47,18 +45,10 @@ namespace XtremeCommandBars
 			}
 		}
 
-		/// <summary>Raises Execute as a click does.</summary>
-		public void Execute()
-		{
-			Bars.RaiseExecute(this);
-		}
+		public void Execute() => Bars.RaiseExecute(this);
 
-		public override string ToString()
-		{
-			return caption.Replace("&", "");
-		}
+		public override string ToString() => caption.Replace("&", "");
 
-		/// <summary>Makes the widget that shows this control, in a menu or on a strip.</summary>
 		internal virtual ToolStripItem CreateItem(bool menu)
 		{
 			ToolStripItem item = menu ? (ToolStripItem) new ToolStripMenuItem() : new ToolStripButton();
@@ -74,21 +64,21 @@ namespace XtremeCommandBars
 			Item.Enabled = enabled;
 			Item.Available = visible;
 			Item.DisplayStyle = style == XTPButtonStyle.xtpButtonCaption || Item.Image == null ? ToolStripItemDisplayStyle.Text : IconOnly ? ToolStripItemDisplayStyle.Image : ToolStripItemDisplayStyle.ImageAndText;
-			if (Item is ToolStripButton)
-				((ToolStripButton) Item).Checked = isChecked;
-			if (Item is ToolStripMenuItem)
-				((ToolStripMenuItem) Item).Checked = isChecked;
+			if (Item is ToolStripButton button)
+				button.Checked = isChecked;
+			if (Item is ToolStripMenuItem menuItem)
+				menuItem.Checked = isChecked;
 		}
 	}
 
-	public class CommandBarControls : IEnumerable
+	public class CommandBarControls
 	{
 		internal readonly List<CommandBarControl> List = new List<CommandBarControl>();
 		internal AxCommandBars Bars;
 		internal CommandBarControl Owner;
-		/// <summary>The strip or menu that shows the controls; null for a list that is not shown.</summary>
+		// The strip or menu that shows the controls, if any.
 		internal ToolStrip Strip;
-		/// <summary>New items go before this one (the next group's label); null appends.</summary>
+		// New items go before this one (the next group); null appends.
 		internal ToolStripItem Before;
 		internal bool RightAligned;
 
@@ -100,31 +90,17 @@ namespace XtremeCommandBars
 				((ToolStripDropDown) strip).Opening += delegate { Bars.RaiseUpdate(List); };
 		}
 
-		public int Count { get { return List.Count; } }
+		public int Count => List.Count;
 
-		public IEnumerator GetEnumerator()
-		{
-			return List.GetEnumerator();
-		}
-
-		public CommandBarControl Add(XTPControlType type, int id, string caption, int before, bool temporary)
-		{
-			return Add(type, id, caption, false, "");
-		}
+		public CommandBarControl Add(XTPControlType type, int id, string caption, int before, bool temporary) => Add(type, id, caption, false, "");
 
 		public CommandBarControl Add(XTPControlType type, int id, string caption, bool beginGroup, string description)
 		{
-			CommandBarControl control;
-			if (type == XTPControlType.xtpControlGallery)
-				control = new CommandBarGallery();
-			else if (type == XTPControlType.xtpControlColorSelector)
-				control = new CommandBarControlColorSelector();
-			else if (type == XTPControlType.xtpControlPopupColor)
-				control = new CommandBarPopupColor();
-			else if (type == XTPControlType.xtpControlPopup || type == XTPControlType.xtpControlSplitButtonPopup)
-				control = new CommandBarPopup();
-			else
-				control = new CommandBarControl();
+			CommandBarControl control = type == XTPControlType.xtpControlGallery ? new CommandBarGallery()
+				: type == XTPControlType.xtpControlColorSelector ? new CommandBarControlColorSelector()
+				: type == XTPControlType.xtpControlPopupColor ? new CommandBarPopupColor()
+				: type == XTPControlType.xtpControlPopup || type == XTPControlType.xtpControlSplitButtonPopup ? new CommandBarPopup()
+				: new CommandBarControl();
 			control.Bars = Bars;
 			control.Type = type;
 			control.Id = id;
@@ -133,22 +109,20 @@ namespace XtremeCommandBars
 			List.Add(control);
 			if (Strip != null)
 			{
-				control.Item = control.CreateItem(Strip is ToolStripDropDown);
-				control.Item.Image = Bars.Icons.Get(id);
-				if (control.Item.Image != null && control.Item.Image.Height > 16)
+				// A 32-pixel icon makes a large button, its caption below.
+				ToolStripItem item = control.Item = control.CreateItem(Strip is ToolStripDropDown);
+				item.Image = Bars.Icons.Get(id);
+				if (item.Image != null && item.Image.Height > 16)
 				{
-					control.Item.ImageScaling = ToolStripItemImageScaling.None;
-					control.Item.TextImageRelation = TextImageRelation.ImageAboveText;
+					item.ImageScaling = ToolStripItemImageScaling.None;
+					item.TextImageRelation = TextImageRelation.ImageAboveText;
 				}
-				control.Item.MouseEnter += delegate { Bars.ShowTip(control); };
-				control.Item.MouseLeave += delegate { Bars.ShowTip(null); };
-				control.Item.MouseDown += delegate { Bars.ShowTip(null); };
+				item.MouseEnter += delegate { Bars.ShowTip(control); };
+				item.MouseLeave += delegate { Bars.ShowTip(null); };
+				item.MouseDown += delegate { Bars.ShowTip(null); };
 				if (RightAligned)
-					control.Item.Alignment = ToolStripItemAlignment.Right;
-				if (Before != null)
-					Strip.Items.Insert(Strip.Items.IndexOf(Before), control.Item);
-				else
-					Strip.Items.Add(control.Item);
+					item.Alignment = ToolStripItemAlignment.Right;
+				Strip.Items.Insert(Before == null ? Strip.Items.Count : Strip.Items.IndexOf(Before), item);
 			}
 			control.Caption = caption;
 			control.BeginGroup = beginGroup;
@@ -184,7 +158,7 @@ namespace XtremeCommandBars
 		}
 	}
 
-	/// <summary>Mono's split button looks for its arrow in the strip's top row only; this moves a click on the arrow there.</summary>
+	// Mono's split button finds its arrow in the strip's top row only; this moves a click there.
 	internal class SplitButton : ToolStripSplitButton
 	{
 		protected override void OnMouseDown(MouseEventArgs e)
@@ -197,10 +171,10 @@ namespace XtremeCommandBars
 	{
 		private uint? color;
 
-		/// <summary>An OLE colour; the button shows it as a bar under its icon.</summary>
+		// An OLE colour; the button shows it as a bar under its icon.
 		public uint Color
 		{
-			get { return color ?? 0; }
+			get => color ?? 0;
 			set
 			{
 				if (color == value)
@@ -231,10 +205,10 @@ namespace XtremeCommandBars
 			Controls = new CommandBarControls(bars, strip);
 		}
 
-		public CommandBarControls Controls { get; private set; }
+		public CommandBarControls Controls { get; }
 		public bool EnableAnimation { get; set; }
 
-		/// <summary>Shows the bar as a context menu, at the mouse when x and y are null.</summary>
+		// Shows the bar as a context menu, at the mouse when x and y are null.
 		public void ShowPopup(XTPTrackPopupFlags flags, object x, object y)
 		{
 			((ContextMenuStrip) Controls.Strip).Show(x == null ? Cursor.Position : new Point(Convert.ToInt32(x), Convert.ToInt32(y)));
@@ -252,7 +226,7 @@ namespace XtremeCommandBars
 
 		public bool Visible
 		{
-			get { return Bar.Tabs.TabPages.Contains(Page); }
+			get => Bar.Tabs.TabPages.Contains(Page);
 			set
 			{
 				if (value == Visible)
@@ -264,14 +238,12 @@ namespace XtremeCommandBars
 			}
 		}
 
-		/// <summary>A group is a caption on the tab's strip followed by its controls.</summary>
+		// A group is a caption on the tab's strip followed by its controls.
 		public CommandBarControls AddGroup(string caption)
 		{
-			ToolStripLabel label = new ToolStripLabel(caption);
-			label.ForeColor = SystemColors.ControlDarkDark;
 			if (Strip.Items.Count > 0)
 				Strip.Items.Add(new ToolStripSeparator());
-			Strip.Items.Add(label);
+			Strip.Items.Add(new ToolStripLabel(caption) {ForeColor = SystemColors.ControlDarkDark});
 			if (Groups.Count > 0)
 				Groups[Groups.Count - 1].Before = Strip.Items[Strip.Items.Count - 2];
 			Groups.Add(new CommandBarControls(Bar.Bars, Strip));
@@ -284,7 +256,7 @@ namespace XtremeCommandBars
 		internal readonly ToolStrip Row = new ToolStrip();
 		internal readonly TabControl Tabs = new TabControl();
 		internal readonly List<RibbonTab> AllTabs = new List<RibbonTab>();
-		/// <summary>The tab control, id 9604: Execute when the selected tab changes, UpdateEvent while idle.</summary>
+		// The tab control, 9604: Execute when the selected tab changes.
 		internal readonly CommandBarControl TabControl = new CommandBarControl();
 		internal bool FrameTheme;
 		private int fontHeight;
@@ -301,30 +273,22 @@ namespace XtremeCommandBars
 			Tabs.SelectedIndexChanged += delegate { Bars.RaiseExecute(TabControl); };
 		}
 
-		/// <summary>The ribbon font's height in pixels; 0 is the default font.</summary>
-		public int FontHeight { get { return fontHeight; } set { fontHeight = value; Bars.RecalcLayout(); } }
+		// The ribbon font's height in pixels; 0 is the default font.
+		public int FontHeight { get => fontHeight; set { fontHeight = value; Bars.RecalcLayout(); } }
 
 		public RibbonTab AddTab(string caption)
 		{
-			RibbonTab tab = new RibbonTab();
-			tab.Bar = this;
-			tab.Page = new TabPage(caption);
-			tab.Strip = new ToolStrip();
-			tab.Strip.GripStyle = ToolStripGripStyle.Hidden;
-			tab.Strip.LayoutStyle = ToolStripLayoutStyle.Flow;
-			tab.Strip.Dock = DockStyle.Fill;
+			RibbonTab tab = new RibbonTab {Bar = this, Page = new TabPage(caption)};
+			tab.Strip = new ToolStrip {GripStyle = ToolStripGripStyle.Hidden, LayoutStyle = ToolStripLayoutStyle.Flow, Dock = DockStyle.Fill};
 			tab.Page.Controls.Add(tab.Strip);
 			AllTabs.Add(tab);
 			Tabs.TabPages.Add(tab.Page);
 			return tab;
 		}
 
-		public RibbonTab FindTab(int id)
-		{
-			return AllTabs.Find(t => t.Id == id);
-		}
+		public RibbonTab FindTab(int id) => AllTabs.Find(t => t.Id == id);
 
-		/// <summary>The File button at the left of the tab row, a popup.</summary>
+		// The File button at the left of the tab row, a popup.
 		public CommandBarPopup AddSystemButton(int id, string caption)
 		{
 			CommandBarPopup file = (CommandBarPopup) AddLeft(XTPControlType.xtpControlPopup, id, caption, Row.Items.Count > 0 ? Row.Items[0] : null);
@@ -333,7 +297,7 @@ namespace XtremeCommandBars
 			return file;
 		}
 
-		/// <summary>Adds a control at the left of the tab row, before the given item (null appends).</summary>
+		// A control at the left of the tab row.
 		internal CommandBarControl AddLeft(XTPControlType type, int id, string caption, ToolStripItem before)
 		{
 			Controls.RightAligned = false;
@@ -344,15 +308,9 @@ namespace XtremeCommandBars
 			return control;
 		}
 
-		public void RedrawBar()
-		{
-			Bars.Refresh();
-		}
+		public void RedrawBar() => Bars.Refresh();
 
-		public void EnableFrameTheme()
-		{
-			FrameTheme = true;
-		}
+		public void EnableFrameTheme() => FrameTheme = true;
 	}
 
 	public class StatusBar
@@ -362,18 +320,12 @@ namespace XtremeCommandBars
 		private static IntPtr display;
 		private bool visible;
 
-		public bool Visible { get { return visible; } set { visible = Strip.Visible = value; Bars.RecalcLayout(); } }
+		public bool Visible { get => visible; set { visible = Strip.Visible = value; Bars.RecalcLayout(); } }
 
-		/// <summary>Pane 0 stretches and shows descriptions; 59137 to 59139 show CAP, NUM and SCRL.</summary>
+		// Pane 0 stretches and shows descriptions; 59137 to 59139 show CAP, NUM and SCRL.
 		public void AddPane(int id)
 		{
-			ToolStripStatusLabel pane = new ToolStripStatusLabel();
-			pane.Tag = id;
-			pane.Spring = id == 0;
-			pane.TextAlign = ContentAlignment.MiddleLeft;
-			pane.AutoSize = id == 0;
-			pane.Width = 40;
-			Strip.Items.Add(pane);
+			Strip.Items.Add(new ToolStripStatusLabel {Tag = id, Spring = id == 0, AutoSize = id == 0, Width = 40, TextAlign = ContentAlignment.MiddleLeft});
 		}
 
 		internal void Refresh(string description)
@@ -388,13 +340,12 @@ namespace XtremeCommandBars
 			}
 		}
 
-		// Mono's Control.IsKeyLocked answers false under X11, so the lock keys' lights are read from the X server.
+		// Mono's Control.IsKeyLocked answers false, so the lights are read from the X server.
 		[DllImport("libX11")]
 		private static extern IntPtr XOpenDisplay(IntPtr name);
 		[DllImport("libX11")]
 		private static extern int XkbGetIndicatorState(IntPtr display, uint device, out uint state);
 
-		/// <summary>Light 0 is Caps Lock, 1 Num Lock, 2 Scroll Lock.</summary>
 		private static bool Locked(int light)
 		{
 			const uint XkbUseCoreKbd = 0x100;

@@ -1,5 +1,4 @@
-// A stand-in for the ActiveX command-bars control (XtremeCommandBars), which cannot be had here:
-// galleries and the colour selector, drawn on their own Windows Forms controls.
+// A stand-in for the ActiveX command-bars control, which cannot be had here: galleries and the colour selector.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -18,33 +17,23 @@ namespace XtremeCommandBars
 		public string Caption { get; internal set; }
 		public bool Label { get; internal set; }
 		public object Tag { get; set; }
-
-		/// <summary>The items' height until the item is given its own.</summary>
-		public int ItemHeight { get { return height > 0 ? height : Items.ItemHeight; } set { height = value; } }
+		// The items' height until the item is given its own.
+		public int ItemHeight { get => height > 0 ? height : Items.ItemHeight; set => height = value; }
 	}
 
 	public class CommandBarGalleryItems
 	{
 		internal readonly List<CommandBarGalleryItem> List = new List<CommandBarGalleryItem>();
 
-		public CommandBarGalleryItems()
-		{
-			ItemWidth = ItemHeight = 20;
-			Icons = new ImageManagerIcons();
-		}
-
-		public int Count { get { return List.Count; } }
-		public int ItemWidth { get; set; }
-		public int ItemHeight { get; set; }
-		public ImageManagerIcons Icons { get; set; }
+		public int Count => List.Count;
+		public int ItemWidth { get; set; } = 20;
+		public int ItemHeight { get; set; } = 20;
+		public ImageManagerIcons Icons { get; set; } = new ImageManagerIcons();
 		public event CommandBarGalleryItemsEvents_DrawItemEventHandler DrawItem;
 
 		public CommandBarGalleryItem AddItem(int id, string caption)
 		{
-			CommandBarGalleryItem item = new CommandBarGalleryItem();
-			item.Id = id;
-			item.Caption = caption;
-			item.Items = this;
+			CommandBarGalleryItem item = new CommandBarGalleryItem {Id = id, Caption = caption, Items = this};
 			List.Add(item);
 			return item;
 		}
@@ -56,7 +45,7 @@ namespace XtremeCommandBars
 			return item;
 		}
 
-		/// <summary>Raises DrawItem; true when a handler drew the item.</summary>
+		// Raises DrawItem; true when a handler drew the item.
 		internal bool RaiseDrawItem(Graphics g, CommandBarGallery gallery, CommandBarGalleryItem item, Rectangle r, bool selected, bool isChecked)
 		{
 			object handled = false;
@@ -86,12 +75,12 @@ namespace XtremeCommandBars
 
 		public CommandBarGalleryItems Items { get; set; }
 		public CommandBarGalleryItem SelectedItem { get; internal set; }
-		public int Width { get { return Item.Width; } set { Item.Width = value; } }
-		public int Height { get { return Item.Height; } set { Item.Height = value; } }
+		public int Width { get => Item.Width; set => Item.Width = value; }
+		public int Height { get => Item.Height; set => Item.Height = value; }
 
 		public int CheckedItem
 		{
-			get { return checkedItem; }
+			get => checkedItem;
 			set
 			{
 				if (checkedItem != value)
@@ -100,24 +89,18 @@ namespace XtremeCommandBars
 			}
 		}
 
-		internal override ToolStripItem CreateItem(bool menu)
-		{
-			ToolStripControlHost host = new ToolStripControlHost(new GalleryView(this));
-			host.AutoSize = false;
-			return host;
-		}
+		internal override ToolStripItem CreateItem(bool menu) => new ToolStripControlHost(new GalleryView(this)) {AutoSize = false};
 	}
 
-	/// <summary>A panel that a popup shows at its own size.</summary>
+	// A panel that a popup shows at its own size.
 	internal class FixedPanel : Panel
 	{
-		public override Size GetPreferredSize(Size proposedSize)
-		{
-			return Size;
-		}
+		public override Size GetPreferredSize(Size proposedSize) => Size;
+
+		protected void ClosePopup() => (Parent as ToolStripDropDown)?.Close();
 	}
 
-	/// <summary>The items in a grid of ItemWidth by ItemHeight, labels as header rows; scrolls.</summary>
+	// The items in a grid of ItemWidth by ItemHeight, labels as header rows; scrolls.
 	internal class GalleryView : FixedPanel
 	{
 		private readonly CommandBarGallery gallery;
@@ -126,15 +109,16 @@ namespace XtremeCommandBars
 		public GalleryView(CommandBarGallery gallery)
 		{
 			this.gallery = gallery;
-			AutoScroll = true;
-			DoubleBuffered = true;
+			AutoScroll = DoubleBuffered = true;
 			BackColor = Color.White;
 		}
 
-		/// <summary>Visits each item with its rectangle, reading an item's height after the visit; returns the whole height.</summary>
+		// Visits each item and its rectangle, reading its height after the visit; returns the height.
 		private int Walk(Action<CommandBarGalleryItem, Rectangle> visit)
 		{
-			int width = gallery.Items.ItemWidth, columns = Math.Max(1, ClientSize.Width / width), column = 0, row = 0, y = AutoScrollPosition.Y;
+			// Mono counts the scroll bar in ClientSize.
+			int all = ClientSize.Width - (AutoScrollMinSize.Height > ClientSize.Height ? SystemInformation.VerticalScrollBarWidth : 0);
+			int width = gallery.Items.ItemWidth, columns = Math.Max(1, all / width), column = 0, row = 0, y = AutoScrollPosition.Y;
 			foreach (CommandBarGalleryItem item in gallery.Items.List)
 			{
 				if (item.Label || column == columns)
@@ -142,7 +126,7 @@ namespace XtremeCommandBars
 					y += row;
 					column = row = 0;
 				}
-				Rectangle r = item.Label ? new Rectangle(0, y, ClientSize.Width, Font.Height + 4) : new Rectangle(column * width, y, width, item.ItemHeight);
+				Rectangle r = item.Label ? new Rectangle(0, y, all, Font.Height + 4) : new Rectangle(column * width, y, width, item.ItemHeight);
 				visit(item, r);
 				if (item.Label)
 					y += r.Height;
@@ -162,6 +146,7 @@ namespace XtremeCommandBars
 			return hit;
 		}
 
+		// DrawItem; where it leaves Handled false, the icon, else the caption.
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			if (gallery.Items == null)
@@ -184,7 +169,10 @@ namespace XtremeCommandBars
 					TextRenderer.DrawText(e.Graphics, item.Caption, Font, r, ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
 			});
 			if (AutoScrollMinSize.Height != height)
+			{
 				AutoScrollMinSize = new Size(0, height);
+				Invalidate();
+			}
 		}
 
 		protected override void OnMouseMove(MouseEventArgs e)
@@ -203,15 +191,14 @@ namespace XtremeCommandBars
 			Invalidate();
 		}
 
-		/// <summary>A click sets SelectedItem, closes the popup it sits in and raises Execute for the gallery.</summary>
+		// A click sets SelectedItem, closes the popup and raises Execute.
 		protected override void OnMouseClick(MouseEventArgs e)
 		{
 			CommandBarGalleryItem hit = HitTest(e.Location);
 			if (hit == null)
 				return;
 			gallery.SelectedItem = hit;
-			if (Parent is ToolStripDropDown)
-				((ToolStripDropDown) Parent).Close();
+			ClosePopup();
 			gallery.Bars.RaiseExecute(gallery);
 		}
 
@@ -222,56 +209,52 @@ namespace XtremeCommandBars
 		}
 	}
 
-	/// <summary>A grid of colours; a pick sets its Color and its popup's, then raises Execute for the selector.</summary>
+	// A pick sets its Color and its popup's, then raises Execute.
 	public class CommandBarControlColorSelector : CommandBarControl
 	{
 		private uint color;
-		private Control grid;
 
-		/// <summary>An OLE colour.</summary>
 		public uint Color
 		{
-			get { return color; }
+			get => color;
 			set
 			{
 				if (color != value)
-					grid.Invalidate();
+					((ToolStripControlHost) Item).Control.Invalidate();
 				color = value;
 			}
 		}
 
-		/// <summary>The colour of cell i: 27 colours, each channel 0, 128 or 255.</summary>
-		private static Color Cell(int i)
+		internal override ToolStripItem CreateItem(bool menu) => new ToolStripControlHost(new ColorGrid {Selector = this, Size = new Size(9 * 18, 3 * 18)});
+	}
+
+	internal class ColorGrid : FixedPanel
+	{
+		internal CommandBarControlColorSelector Selector;
+
+		// The colour of cell i: 27 colours, each channel 0, 128 or 255.
+		private static Color Cell(int i) => Color.FromArgb(Math.Min(255, i / 9 * 128), Math.Min(255, i / 3 % 3 * 128), Math.Min(255, i % 3 * 128));
+
+		protected override void OnPaint(PaintEventArgs e)
 		{
-			return System.Drawing.Color.FromArgb(Math.Min(255, i / 9 * 128), Math.Min(255, i / 3 % 3 * 128), Math.Min(255, i % 3 * 128));
+			for (int i = 0; i < 27; i++)
+			{
+				using (SolidBrush brush = new SolidBrush(Cell(i)))
+					e.Graphics.FillRectangle(brush, i % 9 * 18 + 2, i / 9 * 18 + 2, 14, 14);
+				e.Graphics.DrawRectangle(ColorTranslator.ToOle(Cell(i)) == Selector.Color ? Pens.Orange : Pens.Gray, i % 9 * 18 + 1, i / 9 * 18 + 1, 15, 15);
+			}
 		}
 
-		internal override ToolStripItem CreateItem(bool menu)
+		protected override void OnMouseClick(MouseEventArgs e)
 		{
-			grid = new FixedPanel();
-			grid.Size = new Size(9 * 18, 3 * 18);
-			grid.Paint += (sender, e) =>
-			{
-				for (int i = 0; i < 27; i++)
-				{
-					using (SolidBrush brush = new SolidBrush(Cell(i)))
-						e.Graphics.FillRectangle(brush, i % 9 * 18 + 2, i / 9 * 18 + 2, 14, 14);
-					e.Graphics.DrawRectangle(ColorTranslator.ToOle(Cell(i)) == color ? Pens.Orange : Pens.Gray, i % 9 * 18 + 1, i / 9 * 18 + 1, 15, 15);
-				}
-			};
-			grid.MouseClick += (sender, e) =>
-			{
-				int i = e.Y / 18 * 9 + e.X / 18;
-				if (i >= 27)
-					return;
-				Color = (uint) ColorTranslator.ToOle(Cell(i));
-				if (Parent is CommandBarPopupColor)
-					((CommandBarPopupColor) Parent).Color = Color;
-				if (grid.Parent is ToolStripDropDown)
-					((ToolStripDropDown) grid.Parent).Close();
-				Bars.RaiseExecute(this);
-			};
-			return new ToolStripControlHost(grid);
+			int i = e.Y / 18 * 9 + e.X / 18;
+			if (i >= 27)
+				return;
+			Selector.Color = (uint) ColorTranslator.ToOle(Cell(i));
+			if (Selector.Parent is CommandBarPopupColor)
+				((CommandBarPopupColor) Selector.Parent).Color = Selector.Color;
+			ClosePopup();
+			Selector.Bars.RaiseExecute(Selector);
 		}
 	}
 }

@@ -1,10 +1,8 @@
-// A stand-in for the ActiveX command-bars control (XtremeCommandBars), which cannot be had here:
-// its theme colours, icons, tooltips, key bindings and options.
+// A stand-in for the ActiveX command-bars control, which cannot be had here: colours, icons, tooltips, keys.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
-using System.Text;
 using System.Windows.Forms;
 using AxXtremeCommandBars;
 
@@ -20,8 +18,8 @@ namespace XtremeCommandBars
 	{
 		private static string images = "";
 
-		/// <summary>One setting shared by every instance: the style file whose name picks the colour style.</summary>
-		public string Office2007Images { get { return images; } set { images = value; } }
+		// Shared by every instance: the style file whose name picks the colour style.
+		public string Office2007Images { get => images; set => images = value; }
 	}
 
 	public class CommandBarsGlobalSettingsClass : CommandBarsGlobalSettings
@@ -45,7 +43,7 @@ namespace XtremeCommandBars
 
 		public bool AutoResizeIcons { get; set; }
 
-		/// <summary>Reads the colour style again: Office 2003, or the style that the global style file names.</summary>
+		// Office 2003, or the style that the global style file names.
 		public void RefreshMetrics()
 		{
 			string style = Bars.VisualTheme == XTPVisualTheme.xtpThemeOffice2003 ? "Office2003" : Path.GetFileName(new CommandBarsGlobalSettingsClass().Office2007Images.Replace('\\', '/'));
@@ -68,7 +66,7 @@ namespace XtremeCommandBars
 				Draw(g, new Rectangle(x, y, cx, cy), selected, pressed || popuped, enabled, isChecked);
 		}
 
-		/// <summary>A button face in the theme's colours for its state.</summary>
+		// A button face in the theme's colours for its state.
 		internal void Draw(Graphics g, Rectangle r, bool selected, bool pressed, bool enabled, bool isChecked)
 		{
 			Color face = !enabled ? Ribbon : pressed ? Color.FromArgb(251, 140, 60) : isChecked ? Color.FromArgb(255, 189, 105) : selected ? Color.FromArgb(255, 226, 148) : Ribbon;
@@ -80,19 +78,14 @@ namespace XtremeCommandBars
 		}
 	}
 
-	/// <summary>Icons by id, shared by the command bars, image managers and galleries.</summary>
+	// Icons by id, shared by the command bars, image managers and galleries.
 	public class ImageManagerIcons
 	{
 		internal readonly Dictionary<int, Image> Images = new Dictionary<int, Image>();
 
-		internal Image Get(int id)
-		{
-			Image image;
-			Images.TryGetValue(id, out image);
-			return image;
-		}
+		internal Image Get(int id) => Images.TryGetValue(id, out Image image) ? image : null;
 
-		/// <summary>Cuts a strip into square cells, one per id in order; a single id takes the whole image.</summary>
+		// Square cells, one per id in order; a single id takes the whole image.
 		public void LoadBitmap(string file, int[] ids, XTPImageState state)
 		{
 			using (Bitmap strip = new Bitmap(file.Replace('\\', '/')))
@@ -100,10 +93,7 @@ namespace XtremeCommandBars
 					Images[ids[i]] = strip.Clone(ids.Length == 1 ? new Rectangle(Point.Empty, strip.Size) : new Rectangle(i * strip.Height, 0, strip.Height, strip.Height), strip.PixelFormat);
 		}
 
-		public void LoadBitmap(string file, int id, XTPImageState state)
-		{
-			LoadBitmap(file, new int[] {id}, state);
-		}
+		public void LoadBitmap(string file, int id, XTPImageState state) => LoadBitmap(file, new int[] {id}, state);
 
 		public void LoadIcon(string file, int id, XTPImageState state)
 		{
@@ -111,10 +101,7 @@ namespace XtremeCommandBars
 				Images[id] = icon.ToBitmap();
 		}
 
-		public void AddBitmap(long hbitmap, int id, XTPImageState state, bool alpha)
-		{
-			Images[id] = Image.FromHbitmap(new IntPtr(hbitmap));
-		}
+		public void AddBitmap(long hbitmap, int id, XTPImageState state, bool alpha) => Images[id] = Image.FromHbitmap(new IntPtr(hbitmap));
 	}
 
 	public class ToolTipContext
@@ -125,44 +112,17 @@ namespace XtremeCommandBars
 		public XTPToolTipStyle Style { get; set; }
 		public int MaxTipWidth { get; set; }
 
-		public void ShowTitleAndDescription(bool showTitle, XTPToolTipIcon icon)
-		{
-			ShowTitle = showTitle;
-		}
+		public void ShowTitleAndDescription(bool showTitle, XTPToolTipIcon icon) => ShowTitle = showTitle;
 
-		public void SetMargin(int left, int top, int right, int bottom)
-		{
-			Margin = new Padding(left, top, right, bottom);
-		}
-
-		/// <summary>Breaks the text into lines no wider than MaxTipWidth.</summary>
-		internal string Wrap(string text, Font font)
-		{
-			StringBuilder lines = new StringBuilder();
-			string line = "";
-			foreach (string word in text.Split(' '))
-			{
-				if (line != "" && MaxTipWidth > 0 && TextRenderer.MeasureText(line + " " + word, font).Width > MaxTipWidth)
-				{
-					lines.AppendLine(line);
-					line = word;
-				}
-				else
-					line = line == "" ? word : line + " " + word;
-			}
-			return lines + line;
-		}
+		public void SetMargin(int left, int top, int right, int bottom) => Margin = new Padding(left, top, right, bottom);
 	}
 
-	/// <summary>Ctrl key bindings: fVirt 8 is Ctrl, key a virtual-key code.</summary>
+	// Ctrl key bindings: fVirt 8 is Ctrl, key a virtual-key code.
 	public class KeyBindings
 	{
 		internal readonly Dictionary<Keys, int> Map = new Dictionary<Keys, int>();
 
-		public void Add(int fVirt, int key, int cmd)
-		{
-			Map[(Keys) key | ((fVirt & 8) != 0 ? Keys.Control : Keys.None)] = cmd;
-		}
+		public void Add(int fVirt, int key, int cmd) => Map[(Keys) key | ((fVirt & 8) != 0 ? Keys.Control : Keys.None)] = cmd;
 	}
 
 	public class CommandBarsOptions
