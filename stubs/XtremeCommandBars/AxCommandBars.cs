@@ -321,10 +321,7 @@ namespace AxXtremeCommandBars
 		bool IMessageFilter.PreFilterMessage(ref Message m)
 		{
 			const int WM_KEYDOWN = 0x100;
-			Control target = Control.FromChildHandle(m.HWnd);
-			int id;
-			Keys key = (Keys) (m.WParam.ToInt64() & 0xFFFF);
-			if (m.Msg != WM_KEYDOWN || target == null || target.FindForm() != FindForm() || !KeyBindings.Map.TryGetValue(key | ModifierKeys, out id))
+			if (m.Msg != WM_KEYDOWN || !KeyBindings.Map.TryGetValue((Keys) (m.WParam.ToInt64() & 0xFFFF) | ModifierKeys, out int id) || Control.FromChildHandle(m.HWnd)?.FindForm() != FindForm())
 				return false;
 			CommandBarControl control = AllControls(true).FirstOrDefault(c => c.Id == id);
 			RaiseExecute(control ?? new CommandBarControl {Bars = this, Id = id});
