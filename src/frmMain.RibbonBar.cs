@@ -13,7 +13,6 @@ namespace RibbonSample
 			XtremeCommandBars.RibbonBar Ribbon = CommandBars.AddRibbonBar("The Ribbon");
 			XtremeCommandBars.CommandBarControls Controls = null;
 			XtremeCommandBars.CommandBarPopup Popup = null;
-			XtremeCommandBars.CommandBarGallery Gallery = null;
 
 			ControlFile = Ribbon.AddSystemButton(1200, "&File");
 			Controls = ControlFile.CommandBar.Controls;
@@ -63,10 +62,7 @@ namespace RibbonSample
 			foreach (FontFamily Family in FontFamily.Families)
 				ItemsFontToDraw.AddItem(ItemsFontToDraw.Count, Family.Name);
 			ItemsFontToDraw.DrawItem += ItemsFont_DrawItem;
-			Gallery = (XtremeCommandBars.CommandBarGallery) Popup.CommandBar.Controls.Add(XtremeCommandBars.XTPControlType.xtpControlGallery, 2792, "Font", -1, false);
-			Gallery.Items = ItemsFontToDraw;
-			Gallery.Width = 260;
-			Gallery.Height = 300;
+			AddGallery(Popup.CommandBar.Controls, 2792, "Font", ItemsFontToDraw, 260, 300);
 			Controls.Add(XtremeCommandBars.XTPControlType.xtpControlButton, 2793, "Font Size", -1, false);
 			Controls.Add(XtremeCommandBars.XTPControlType.xtpControlButton, 2794, "Grow Font", -1, false);
 			Controls.Add(XtremeCommandBars.XTPControlType.xtpControlButton, 7608, "Bold", -1, false);
@@ -110,10 +106,7 @@ namespace RibbonSample
 			ItemsStyles.AddItem(6, "Subtitle");
 			ItemsStyles.AddItem(7, "Emphasis");
 			ItemsStyles.AddItem(8, "Quote");
-			Gallery = (XtremeCommandBars.CommandBarGallery) Controls.Add(XtremeCommandBars.XTPControlType.xtpControlGallery, 2006, "Styles", -1, false);
-			Gallery.Items = ItemsStyles;
-			Gallery.Width = 310;
-			Gallery.Height = 44;
+			AddGallery(Controls, 2006, "Styles", ItemsStyles, 310, 44);
 
 			Controls = Tab.AddGroup("Find");
 			Controls.Add(XtremeCommandBars.XTPControlType.xtpControlButton, 57636, "Find", -1, false);
@@ -134,10 +127,7 @@ namespace RibbonSample
 			Controls.Add(XtremeCommandBars.XTPControlType.xtpControlButton, 2777, "Clip Art", -1, false);
 			Popup = (XtremeCommandBars.CommandBarPopup) Controls.Add(XtremeCommandBars.XTPControlType.xtpControlPopup, 2007, "Shapes", -1, false);
 			GalleryShapeItems = CreateShapesGallery();
-			Gallery = (XtremeCommandBars.CommandBarGallery) Popup.CommandBar.Controls.Add(XtremeCommandBars.XTPControlType.xtpControlGallery, 2007, "Shapes", -1, false);
-			Gallery.Items = GalleryShapeItems;
-			Gallery.Width = 220;
-			Gallery.Height = 300;
+			AddGallery(Popup.CommandBar.Controls, 2007, "Shapes", GalleryShapeItems, 220, 300);
 			Controls.Add(XtremeCommandBars.XTPControlType.xtpControlButton, 2783, "SmartArt", -1, false);
 			Controls.Add(XtremeCommandBars.XTPControlType.xtpControlButton, 2778, "Chart", -1, false);
 			Controls = Tab.AddGroup("Links");
@@ -168,10 +158,7 @@ namespace RibbonSample
 			GalleryLargeColorItems.ItemWidth = 36;
 			GalleryLargeColorItems.ItemHeight = 36;
 			GalleryLargeColorItems.DrawItem += GalleryLargeColorItems_DrawItem;
-			Gallery = (XtremeCommandBars.CommandBarGallery) Popup.CommandBar.Controls.Add(XtremeCommandBars.XTPControlType.xtpControlGallery, 32809, "Colors", -1, false);
-			Gallery.Items = GalleryLargeColorItems;
-			Gallery.Width = 180;
-			Gallery.Height = 72;
+			AddGallery(Popup.CommandBar.Controls, 32809, "Colors", GalleryLargeColorItems, 180, 72);
 			// The theme fonts show previews that AddGalleryFont renders into imFonts.
 			Popup = (XtremeCommandBars.CommandBarPopup) Controls.Add(XtremeCommandBars.XTPControlType.xtpControlPopup, 32810, "Fonts", -1, false);
 			XtremeCommandBars.CommandBarGalleryItems ItemsFonts = CommandBars.CreateGalleryItems(32810);
@@ -180,10 +167,7 @@ namespace RibbonSample
 			ItemsFonts.Icons = imFonts.Icons;
 			foreach (FontFamily Family in FontFamily.Families)
 				AddGalleryFont(ItemsFonts, Family.Name);
-			Gallery = (XtremeCommandBars.CommandBarGallery) Popup.CommandBar.Controls.Add(XtremeCommandBars.XTPControlType.xtpControlGallery, 32810, "Fonts", -1, false);
-			Gallery.Items = ItemsFonts;
-			Gallery.Width = 260;
-			Gallery.Height = 300;
+			AddGallery(Popup.CommandBar.Controls, 32810, "Fonts", ItemsFonts, 260, 300);
 			Controls.Add(XtremeCommandBars.XTPControlType.xtpControlButton, 32808, "Effects", -1, false);
 			Controls = Tab.AddGroup("Page Setup");
 			Controls.Add(XtremeCommandBars.XTPControlType.xtpControlButton, 32812, "Margins", -1, false);
@@ -199,10 +183,7 @@ namespace RibbonSample
 			Popup = (XtremeCommandBars.CommandBarPopup) Controls.Add(XtremeCommandBars.XTPControlType.xtpControlPopup, 2010, "Page Color", -1, false);
 			GalleryColorItems = CreateColorsGallery();
 			GalleryColorItems.DrawItem += GalleryColorItems_DrawItem;
-			Gallery = (XtremeCommandBars.CommandBarGallery) Popup.CommandBar.Controls.Add(XtremeCommandBars.XTPControlType.xtpControlGallery, 2010, "Page Color", -1, false);
-			Gallery.Items = GalleryColorItems;
-			Gallery.Width = 220;
-			Gallery.Height = 110;
+			AddGallery(Popup.CommandBar.Controls, 2010, "Page Color", GalleryColorItems, 220, 110);
 			Controls.Add(XtremeCommandBars.XTPControlType.xtpControlButton, 32819, "Page Borders", -1, false);
 			Controls = Tab.AddGroup("Paragraph");
 			Controls.Add(XtremeCommandBars.XTPControlType.xtpControlButton, 1256, "Indent Left", -1, false);
@@ -244,6 +225,17 @@ namespace RibbonSample
 			Controls.Add(XtremeCommandBars.XTPControlType.xtpControlButton, 32820, "Bring Forward", -1, false);
 			Controls.Add(XtremeCommandBars.XTPControlType.xtpControlButton, 32821, "Send Backward", -1, false);
 			Controls.Add(XtremeCommandBars.XTPControlType.xtpControlButton, 32823, "Align", -1, false);
+		}
+
+		/// <summary>
+		/// A gallery control of the given size showing the items.
+		/// </summary>
+		private void AddGallery(XtremeCommandBars.CommandBarControls Controls, int Id, string Caption, XtremeCommandBars.CommandBarGalleryItems Items, int Width, int Height)
+		{
+			XtremeCommandBars.CommandBarGallery Gallery = (XtremeCommandBars.CommandBarGallery) Controls.Add(XtremeCommandBars.XTPControlType.xtpControlGallery, Id, Caption, -1, false);
+			Gallery.Items = Items;
+			Gallery.Width = Width;
+			Gallery.Height = Height;
 		}
 
 		/// <summary>
