@@ -1023,15 +1023,19 @@ namespace RibbonSample
 			}
 		}
 
+		// AddBitmap copies the preview, so its GDI bitmap handle is released after it.
+		[System.Runtime.InteropServices.DllImport("gdi32.dll")]
+		private static extern bool DeleteObject(IntPtr hObject);
+
 		private Font GetFont(string FontName)
 		{
 			FontStyle theStyle = FontStyle.Regular;
 			Font MyDrawFont = null;
 			try
 			{
-				// The Font constructor throws when the family has no Regular style. The Bold
-				// attempts catch such fonts, and null means the font could not be built in either
-				// style.
+				// The Font constructor throws when the family has no Regular style. The Bold and
+				// then Italic attempts catch such fonts, and null means the font could not be built
+				// in any of the three styles.
 				MyDrawFont = new System.Drawing.Font(FontName, (float) 14, theStyle);
 			}
 			catch
@@ -1043,6 +1047,7 @@ namespace RibbonSample
 				}
 				catch
 				{
+					theStyle = FontStyle.Italic;
 					try
 					{
 						MyDrawFont = new System.Drawing.Font(FontName, (float) 14, theStyle);
@@ -1099,7 +1104,8 @@ namespace RibbonSample
 						rect.Height = rect2.Height;
 					}
 
-					gfs.DrawImageUnscaled(bmpGDI.Clone(rect, bmpGDI.PixelFormat), rect2);
+					using (Bitmap bmpText = bmpGDI.Clone(rect, bmpGDI.PixelFormat))
+						gfs.DrawImageUnscaled(bmpText, rect2);
 					gfs.Flush();
 
 
@@ -1110,11 +1116,14 @@ namespace RibbonSample
 					// before AddItem runs, so each item finds the preview drawn for it. With three
 					// fonts already added, the new icon and the new item both get id 3. Adding the
 					// item first would shift every icon by one.
-					imFonts.Icons.AddBitmap(bmp.GetHbitmap().ToInt64(), ItemsFont.Count, XtremeCommandBars.XTPImageState.xtpImageNormal, true);
+					IntPtr hBitmap = bmp.GetHbitmap();
+					imFonts.Icons.AddBitmap(hBitmap.ToInt64(), ItemsFont.Count, XtremeCommandBars.XTPImageState.xtpImageNormal, true);
+					DeleteObject(hBitmap);
 
 					XtremeCommandBars.CommandBarGalleryItem Item = ItemsFont.AddItem(ItemsFont.Count, FontName);
 				}
 			}
+			MyDrawFont.Dispose();
 		}
 
 		private void ItemsFont_DrawItem(long hdc, XtremeCommandBars.CommandBarGallery Gallery, XtremeCommandBars.CommandBarGalleryItem Item, int x, int y, int cx, int cy, bool Enabled, bool Selected, bool Pressed, bool Checked, ref object Handled)
@@ -1198,6 +1207,7 @@ namespace RibbonSample
 				g.DrawString(f.Name, f, brush, rc, sf);
 			}
 
+			f.Dispose();
 			g.Dispose();
 		}
 	}
