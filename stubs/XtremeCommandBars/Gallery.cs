@@ -158,7 +158,8 @@ namespace XtremeCommandBars
 				if (item.Label)
 				{
 					e.Graphics.FillRectangle(SystemBrushes.Control, r);
-					e.Graphics.DrawString(item.Caption, new Font(Font, FontStyle.Bold), SystemBrushes.ControlText, r.X + 2, r.Y + 2);
+					using (Font bold = new Font(Font, FontStyle.Bold))
+						e.Graphics.DrawString(item.Caption, bold, SystemBrushes.ControlText, r.X + 2, r.Y + 2);
 					return;
 				}
 				gallery.Bars.PaintManager.Draw(e.Graphics, r, item == hover, false, Enabled, item.Id == gallery.CheckedItem);
