@@ -1074,19 +1074,20 @@ namespace RibbonSample
 			// separately and then centered into it.
 			using (Bitmap bmp = new Bitmap(ItemsFont.ItemWidth, ItemsFont.ItemHeight))
 			using (Graphics gfs = Graphics.FromImage(bmp))
+			using (SolidBrush BackgroundBrush = new SolidBrush(BackgroundColor))
+			using (StringFormat StrformatOneLine = new StringFormat())
 			{
 				// LineLimit keeps only whole lines, and MeasureString wraps at the item width.
-				StringFormat StrformatOneLine = new StringFormat();
 				StrformatOneLine.FormatFlags = StringFormatFlags.LineLimit;
 				SizeF LogFontSize = gfs.MeasureString(FontName, MyDrawFont, bmp.Width, StrformatOneLine);
 
-				gfs.FillRectangle(new SolidBrush(BackgroundColor), 0, 0, bmp.Width, bmp.Height);
+				gfs.FillRectangle(BackgroundBrush, 0, 0, bmp.Width, bmp.Height);
 
 				using (Bitmap bmpGDI = new Bitmap((int) LogFontSize.Width, (int) LogFontSize.Height))
 				using (Graphics gdi = Graphics.FromImage(bmpGDI))
 				{
 					gdi.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
-					gdi.FillRectangle(new SolidBrush(BackgroundColor), 0, 0, bmpGDI.Width, bmpGDI.Height);
+					gdi.FillRectangle(BackgroundBrush, 0, 0, bmpGDI.Width, bmpGDI.Height);
 					gdi.DrawString(FontName, MyDrawFont, System.Drawing.Brushes.Black, 0, 0, StrformatOneLine);
 
 					Rectangle rect, rect2;
@@ -1196,9 +1197,9 @@ namespace RibbonSample
 					g.FillRectangle(brush, rc);
 				}
 			using (SolidBrush brush = new SolidBrush(System.Drawing.Color.FromArgb(0, 0, 0)))
+			using (StringFormat sf = new StringFormat(0))
 			{
 				Rectangle rc = new Rectangle(x + 4, y + 4, cx - 8, cy - 8);
-				StringFormat sf = new StringFormat(0);
 				// This centers the text line inside the inset rectangle. A 24-pixel area with
 				// 18-pixel text moves down 3 pixels.
 				rc.Y = rc.Y + (rc.Height - (int)s.Height) / 2;
