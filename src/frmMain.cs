@@ -325,9 +325,7 @@ namespace RibbonSample
 				// Every listed id shares the default branch. Each of them shows the clicked
 				// control's caption in a message box.
 				default: 
-					string StrMsg = "";
-					StrMsg = eventArgs.control.Caption + " clicked";
-					System.Windows.Forms.MessageBox.Show(StrMsg, "Button Clicked");
+					System.Windows.Forms.MessageBox.Show(eventArgs.control.Caption + " clicked", "Button Clicked");
 					break;
 				case 2006: 
 					ICommandBarGallery gallery = (XtremeCommandBars.ICommandBarGallery) eventArgs.control;
@@ -426,10 +424,9 @@ namespace RibbonSample
 				case 32884: 
 				case 32885: 
 				case 32886: 
-					XtremeCommandBars.CommandBarControl style = eventArgs.control;
 					// Ids 32883 to 32886 map to FontSizes indexes 0 to 3, so 32885 selects 13. An
 					// id added past 32886 without a matching array entry would index out of range.
-					int NewHeight = FontSizes[style.Id - 32883];
+					int NewHeight = FontSizes[eventArgs.control.Id - 32883];
 					RibbonBar().FontHeight = NewHeight;
 					break;
 				case 32887: 
