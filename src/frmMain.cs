@@ -984,21 +984,21 @@ namespace RibbonSample
 				// The Font constructor throws when the family has no Regular style. The Bold and
 				// then Italic attempts catch such fonts, and null means the font could not be built
 				// in any of the three styles.
-				MyDrawFont = new System.Drawing.Font(FontName, (float) 14, theStyle);
+				MyDrawFont = new System.Drawing.Font(FontName, 14, theStyle);
 			}
 			catch
 			{
 				theStyle = FontStyle.Bold;
 				try
 				{
-					MyDrawFont = new System.Drawing.Font(FontName, (float) 14, theStyle);
+					MyDrawFont = new System.Drawing.Font(FontName, 14, theStyle);
 				}
 				catch
 				{
 					theStyle = FontStyle.Italic;
 					try
 					{
-						MyDrawFont = new System.Drawing.Font(FontName, (float) 14, theStyle);
+						MyDrawFont = new System.Drawing.Font(FontName, 14, theStyle);
 					}
 					catch (System.Exception)
 					{
@@ -1069,7 +1069,7 @@ namespace RibbonSample
 					imFonts.Icons.AddBitmap(hBitmap.ToInt64(), ItemsFont.Count, XtremeCommandBars.XTPImageState.xtpImageNormal, true);
 					DeleteObject(hBitmap);
 
-					XtremeCommandBars.CommandBarGalleryItem Item = ItemsFont.AddItem(ItemsFont.Count, FontName);
+					ItemsFont.AddItem(ItemsFont.Count, FontName);
 				}
 			}
 			MyDrawFont.Dispose();
